@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BBSEvent : MonoBehaviour
+{
+    void OnClick()
+    {
+        Application.OpenURL(dailyLog.Ins.forumUrl);
+    }
+}

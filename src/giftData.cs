@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+/// <summary>
+/// A gift data holder with no fields yet.
+/// </summary>
+public class giftData{
+	public giftData()
+	{
+	}
+}
