@@ -28,7 +28,7 @@ namespace pomeloUnityClient
 			
 			string body=string.Empty;
 			try {
-				body=Encoding.UTF8.GetString(byteArray);
+				body=Encoding.Latin1.GetString(byteArray);
 			}
 			catch (Exception e) {
 				Console.WriteLine(string.Format("Error in new Encoding.UTF8.GetString:{0}",e.Message));

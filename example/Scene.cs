@@ -1,0 +1,139 @@
+// The example host's scene: the objects the game's scenes would hold, and the player's commands. The tests build
+// their scene and drive it with this same code.
+using System;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+public static class Scene
+{
+    public const float frameTime = 1f / 30f;
+
+    // A fresh start: the engine's objects, the game server's world, the lobby, and the first frame.
+    public static void start(string dataRoot)
+    {
+        Application.dataRoot = dataRoot;
+        PlayerLoop.Reset();
+        GameServer.Server.start();
+        lobby();
+        untilIdle();
+    }
+
+    // Prefabs are not part of the scene: they wait, inactive, under this root.
+    static GameObject prefabs;
+
+    public static GameObject obj(string name, GameObject parent, bool active = true)
+    {
+        GameObject go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        go.SetActive(active);
+        return go;
+    }
+
+    public static UILabel label(string name, GameObject parent, string text, bool active = true)
+    {
+        UILabel l = obj(name, parent, active).AddComponent<UILabel>();
+        l.text = text;
+        return l;
+    }
+
+    static void lobby()
+    {
+        prefabs = obj("Prefabs", null, false);
+        UnityEngine.Object.DontDestroyOnLoad(obj("Net", null).AddComponent<Net.netClient>());
+        obj("UIIndex", null).AddComponent<UIIndexLogic>();
+        obj("Version", null).AddComponent<versionDes>();
+
+        GameObject states = obj("GameState", null, false);
+        gameState gs = states.AddComponent<gameState>();
+        gs.ui_gameStart = label("StartScreen", states, "Start", false).gameObject;
+        gs.ui_gaming = label("PlayingScreen", states, "Playing", false).gameObject;
+        gs.ui_gameOver = label("GameOverScreen", states, "Game over", false).gameObject;
+        states.SetActive(true);
+
+        obj("Tips", null).AddComponent<autoCloseObj>();
+        GameObject panel = obj("Panel", null);
+        panel.AddComponent<autoCloseUI>().startAutoClose = new GameObject[] { label("Hint", panel, "Hint").gameObject, label("Arrow", panel, "Arrow").gameObject };
+
+        GameObject effect = obj("clickEffect", prefabs);
+        effect.AddComponent<ParticleSystem>();
+        GameObject button = obj("FlashButton", null);
+        ClickFlash flash = button.AddComponent<ClickFlash>();
+        flash.prefabs = effect;
+        flash.parent = button;
+
+        obj("Dupanel", null).AddComponent<lgDupanelCheckDrag>();
+
+        GameObject skills = obj("SkillUI", null);
+        skill_ui_pack pack = skills.AddComponent<skill_ui_pack>();
+        pack.skillItem = label("skillItem", prefabs, "").gameObject;
+        pack.skillPack = obj("SkillPack", skills);
+        UIGrid grid = pack.skillPack.AddComponent<UIGrid>();
+        grid.maxPerLine = 2;
+        grid.cellWidth = 80;
+        grid.cellHeight = 90;
+        for (int i = 0; i < 4; i++) obj("Slot" + i, pack.skillPack);
+    }
+
+    public static void frames(int n)
+    {
+        for (int i = 0; i < n; i++) PlayerLoop.Frame(frameTime);
+    }
+
+    // At least one frame, then on until no reply is on its way.
+    public static void untilIdle()
+    {
+        int n = 0;
+        do PlayerLoop.Frame(frameTime);
+        while (GameServer.Server.Ins.busy && ++n < 300);
+    }
+
+    // One line of the player's input; returns what it prints.
+    public static string command(string line)
+    {
+        string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return "";
+        if (w[0] == "frames")
+        {
+            frames(int.Parse(w[1]));
+            return "";
+        }
+        GameObject go = w.Length > 1 ? GameObject.Find(w[1]) : null;
+        if (go == null) return "no object " + (w.Length > 1 ? w[1] : "") + "\n";
+        StringBuilder shown = new StringBuilder();
+        switch (w[0])
+        {
+            case "click": UICamera.Notify(go, "OnClick", null); break;
+            case "type": go.GetComponent<UILabel>().text = w.Length > 2 ? w[2] : ""; break;
+            case "send":
+                string[] m = w[2].Split(' ', 2);
+                go.SendMessage(m[0], m.Length > 1 ? argument(m[1]) : null);
+                break;
+            case "show":
+                foreach (UIWidget widget in go.GetComponentsInChildren<UIWidget>())
+                {
+                    UISprite sprite = widget as UISprite;
+                    UILabel l = widget as UILabel;
+                    if (l != null) shown.Append(widget.name + ": " + l.text + "\n");
+                    if (sprite != null) shown.Append(widget.name + ": [" + sprite.spriteName + "]\n");
+                }
+                return shown.ToString();
+            default: return "unknown command " + w[0] + "\n";
+        }
+        untilIdle();
+        return "";
+    }
+
+    static object argument(string text)
+    {
+        int i;
+        float f;
+        bool b;
+        string[] xy = text.Split(',');
+        if (bool.TryParse(text, out b)) return b;
+        if (int.TryParse(text, out i)) return i;
+        if (xy.Length == 2 && float.TryParse(xy[0], out f)) return new Vector2(f, float.Parse(xy[1]));
+        if (float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f)) return f;
+        return text;
+    }
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void CB_OnDragFinished(Vector2 totalDrag);
