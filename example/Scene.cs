@@ -41,7 +41,19 @@ public static class Scene
     {
         prefabs = obj("Prefabs", null, false);
         UnityEngine.Object.DontDestroyOnLoad(obj("Net", null).AddComponent<Net.netClient>());
-        obj("UIIndex", null).AddComponent<UIIndexLogic>();
+        GameObject main = obj("MainGameLogic", null);
+        main.AddComponent<SoundMag>();
+        main.AddComponent<dotaClient>();
+        obj("PlatformMsg", null).AddComponent<platform_notice_handle>();
+        notice();
+
+        GameObject index = obj("UIIndex", null);
+        index.AddComponent<UIIndexLogic>();
+        obj("UserCenterButton", index).AddComponent<btUserCenterClick>();
+        obj("GameUserCenterButton", index).AddComponent<gameUserCenterClick>();
+        obj("MomoLogoutButton", index).AddComponent<LogOutMomo>();
+        obj("ForumButton", index).AddComponent<BBSEvent>();
+        obj("CodeButton", index).AddComponent<activationcode>();
         obj("Version", null).AddComponent<versionDes>();
 
         GameObject states = obj("GameState", null, false);
@@ -73,6 +85,26 @@ public static class Scene
         grid.cellWidth = 80;
         grid.cellHeight = 90;
         for (int i = 0; i < 4; i++) obj("Slot" + i, pack.skillPack);
+    }
+
+    static UIButtonMessage button(string name, GameObject parent, GameObject target, string functionName)
+    {
+        UIButtonMessage b = label(name, parent, name).gameObject.AddComponent<UIButtonMessage>();
+        b.target = target;
+        b.functionName = functionName;
+        return b;
+    }
+
+    // The notice dialog: its text, the text input, OK and Cancel.
+    static void notice()
+    {
+        GameObject root = obj("Notice", null);
+        NoticeMsg n = root.AddComponent<NoticeMsg>();
+        n.dialog = obj("Dialog", root, false);
+        n.text = label("Text", n.dialog, "");
+        n.input = label("Input", n.dialog, "");
+        button("OK", n.dialog, root, "OnOk");
+        n.cancelBt = button("Cancel", n.dialog, root, "OnCancel").gameObject;
     }
 
     public static void frames(int n)

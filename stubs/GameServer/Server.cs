@@ -25,6 +25,8 @@ namespace GameServer
         public Server(JsonObject world)
         {
             this.world = world;
+            routes["connector.entryHandler.enter"] = enter;
+            routes["area.shopHandler.duihuan"] = duihuan;
         }
 
         public static Server start()

@@ -52,6 +52,9 @@ namespace UnityEngine
             return prefs;
         }
 
+        // What was not saved is lost, as when the player's process ends.
+        internal static void unload() { prefs = null; }
+
         public static string GetString(string key)
         {
             string v;

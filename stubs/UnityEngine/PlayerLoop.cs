@@ -34,6 +34,7 @@ namespace UnityEngine
             toDestroy.Clear();
             Time.time = 0;
             Time.frameCount = 0;
+            PlayerPrefs.unload();
         }
 
         static bool live(MonoBehaviour mb)

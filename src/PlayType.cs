@@ -1,0 +1,5 @@
+public enum PlayType
+{
+    PT_BG,
+    PT_Effect,
+}

@@ -1,0 +1,17 @@
+public class UIStringMag
+{
+    private static UIStringMag _inst = null;
+    public static UIStringMag inst
+    {
+        get
+        {
+            if (_inst == null)
+                _inst = gameTable.load<UIStringMag>("strings");
+            return _inst;
+        }
+    }
+
+    public string jihuma;
+    public string duihuan_ok;
+    public string duihuan_fail;
+}

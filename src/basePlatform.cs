@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class basePlatform
+{
+    public platformDes describ = new platformDes();
+}

@@ -1,0 +1,15 @@
+public class dailyLog
+{
+    private static dailyLog _ins = null;
+    public static dailyLog Ins
+    {
+        get
+        {
+            if (_ins == null)
+                _ins = gameTable.load<dailyLog>("settings");
+            return _ins;
+        }
+    }
+
+    public string forumUrl;
+}

@@ -1,0 +1,57 @@
+using LitJson;
+using SimpleJson;
+using UnityEngine;
+using Net;
+
+/// <summary>
+/// The player's session: at the start it asks the game server for the player's data and keeps it.
+/// </summary>
+public class dotaClient : MonoBehaviour
+{
+    public static dotaClient Ins;
+
+    public bool isTestMod = false;
+
+    public normalRoleBase theMe;
+
+    void Awake()
+    {
+        Ins = this;
+    }
+
+    void Start()
+    {
+        ask_player_data();
+    }
+
+    public void ask_player_data()
+    {
+        netClient.Ins.request("connector.entryHandler.enter", new JsonObject(), CB_player_data);
+    }
+
+    void CB_player_data(string data)
+    {
+        setMe(JsonMapper.ToObject(data)["player"]);
+    }
+
+    public void setMe(JsonData p)
+    {
+        theMe = new normalRoleBase();
+        theMe.NickName = (string)p["NickName"];
+        theMe.prop.quality = (int)p["quality"];
+        theMe.coin = (int)p["coin"];
+        theMe.diamond = (int)p["diamond"];
+        theMe.merit = (int)p["merit"];
+        ShopSys.Ins.yk = new yueKa();
+        ShopSys.Ins.yk.activeDay = (int)p["yk"];
+    }
+
+    /// <summary>
+    /// Back to the start of the game: what the session kept is dropped and the player's data asked for again.
+    /// </summary>
+    public void re_login_game(bool relogin)
+    {
+        theMe = null;
+        ask_player_data();
+    }
+}

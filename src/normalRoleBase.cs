@@ -1,0 +1,8 @@
+public class normalRoleBase
+{
+    public string NickName;
+    public roleBaseData prop = new roleBaseData();
+    public int coin;
+    public int diamond;
+    public int merit;
+}

@@ -1,0 +1,4 @@
+public class roleBaseData
+{
+    public int quality;
+}

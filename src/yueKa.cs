@@ -1,0 +1,12 @@
+/// <summary>
+/// The monthly card.
+/// </summary>
+public class yueKa
+{
+    public int activeDay;
+
+    public int GetActiveDay()
+    {
+        return activeDay;
+    }
+}
