@@ -14,5 +14,6 @@ public static class Program
             try { Console.Write(Scene.command(line)); }
             catch (Exception e) { Console.WriteLine("ERROR: " + e); }
         }
+        UnityEngine.PlayerLoop.Quit();
     }
 }

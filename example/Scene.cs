@@ -44,8 +44,12 @@ public static class Scene
         GameObject main = obj("MainGameLogic", null);
         main.AddComponent<SoundMag>();
         main.AddComponent<dotaClient>();
+        main.AddComponent<lgPushNotice>();
         obj("PlatformMsg", null).AddComponent<platform_notice_handle>();
         notice();
+        Loading loading = obj("Loading", null).AddComponent<Loading>();
+        loading.spinner = label("Spinner", loading.gameObject, "Loading...", false).gameObject;
+        bulletin();
 
         GameObject index = obj("UIIndex", null);
         index.AddComponent<UIIndexLogic>();
@@ -105,6 +109,30 @@ public static class Scene
         n.input = label("Input", n.dialog, "");
         button("OK", n.dialog, root, "OnOk");
         n.cancelBt = button("Cancel", n.dialog, root, "OnCancel").gameObject;
+        n.loginUI = label("Login", null, "Login", false).gameObject;
+    }
+
+    // The login bulletin: its rows go under Rows; the row and separator prefabs; the quit button.
+    static void bulletin()
+    {
+        GameObject root = obj("Bulletin", null);
+        lgBulletinMag mag = root.AddComponent<lgBulletinMag>();
+        mag.BulletinUIRoot = obj("Rows", root);
+        mag.QuitBt = label("Quit", root, "Quit").gameObject;
+        TweenAlpha fade = label("Title", root, "News").gameObject.AddComponent<TweenAlpha>();
+        fade.enabled = false;
+        mag.showAnimList = new UITweener[] { fade };
+
+        GameObject row = obj("bulletinRow", prefabs);
+        lgInfoItem item = row.AddComponent<lgInfoItem>();
+        item.Name = label("Name", row, "");
+        item.Name.transform.localScale = new Vector3(20, 20, 1);
+        item.Data = label("Data", row, "");
+        item.Data.transform.localScale = new Vector3(18, 18, 1);
+        mag.bulletinOnePrab = row;
+        UISprite line = obj("separator", prefabs).AddComponent<UISprite>();
+        line.spriteName = "line";
+        mag.jiangePrab = line.gameObject;
     }
 
     public static void frames(int n)

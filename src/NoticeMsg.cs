@@ -13,6 +13,10 @@ public class NoticeMsg : MonoBehaviour
     public UILabel text;
     public UILabel input;
     public GameObject cancelBt;
+    /// <summary>
+    /// The login screen, shown once the bulletin is closed.
+    /// </summary>
+    public GameObject loginUI;
 
     CallBackInput inputCB;
 
@@ -43,6 +47,11 @@ public class NoticeMsg : MonoBehaviour
         input.gameObject.SetActive(withInput);
         cancelBt.SetActive(withCancel);
         dialog.SetActive(true);
+    }
+
+    public void CB_EndShowBulletin()
+    {
+        loginUI.SetActive(true);
     }
 
     void OnOk()

@@ -52,6 +52,7 @@ public class dotaClient : MonoBehaviour
     public void re_login_game(bool relogin)
     {
         theMe = null;
+        ChatControl.Ins.re_login_game();
         ask_player_data();
     }
 }

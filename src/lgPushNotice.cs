@@ -10,6 +10,10 @@ public class lgPushNotice : MonoBehaviour
 	
 	public void StartPushNotice(List<PushNoticeData_> thisNoticeList)
 	{
+		for(int i = 0;i < thisNoticeList.Count;++i)
+		{
+			AddOneNotice(thisNoticeList[i]);
+		}
 	}
 	
 	#region 使用新的消息推送部分
@@ -22,6 +26,7 @@ public class lgPushNotice : MonoBehaviour
 	
 	public void CleanNotification()
 	{
+		NotificationServices.CancelAllLocalNotifications();
 	}
 	public void AddOneNotice(PushNoticeData_ thisNotice)
 	{
@@ -44,6 +49,10 @@ public class lgPushNotice : MonoBehaviour
 	}
 	private void PushNowNoticeList()
 	{
+		for(int i = 0;i < NoticeList.Count;++i)
+		{
+			NotificationMessage(NoticeList[i].NoticeMsg, GetTime(NoticeList[i].NoticeTime.ToString()), NoticeList[i].isRepeatDay);
+		}
 	}
 	#endregion
 	
@@ -60,6 +69,14 @@ public class lgPushNotice : MonoBehaviour
 	
 	public void NotificationMessage(string message ,DateTime newDate ,bool isRepeatDay)
 	{		
+		LocalNotification notif = new LocalNotification();
+		notif.fireDate = newDate;
+		notif.alertBody = message;
+		if(isRepeatDay)
+		{
+			notif.repeatInterval = CalendarUnit.Day;
+		}
+		NotificationServices.ScheduleLocalNotification(notif);
 	}
 	
 	void OnApplicationPause(bool paused) 

@@ -2,6 +2,8 @@ public class normalRoleBase
 {
     public string NickName;
     public roleBaseData prop = new roleBaseData();
+    public int lvl;
+    public int star;
     public int coin;
     public int diamond;
     public int merit;

@@ -22,6 +22,16 @@ namespace GameServer
             return new JsonObject { ["code"] = 200, ["reward"] = code["reward"].DeepClone(), ["player"] = player.DeepClone() };
         }
 
+        // The bulletins whose ids the client has not seen, or -1 when there is none.
+        JsonNode firstBoard(JsonObject body)
+        {
+            string[] seen = ((string)body["ids"]).Split(',');
+            JsonArray unseen = new JsonArray();
+            foreach (JsonNode b in (JsonArray)world["bulletins"])
+                if (System.Array.IndexOf(seen, b["Id"].ToString()) < 0) unseen.Add(b.DeepClone());
+            return unseen.Count > 0 ? unseen : JsonValue.Create(-1);
+        }
+
         // The reward's counts (coin, diamond, merit, ...) are added to the player's.
         void give(JsonObject reward)
         {

@@ -27,6 +27,7 @@ namespace GameServer
             this.world = world;
             routes["connector.entryHandler.enter"] = enter;
             routes["area.shopHandler.duihuan"] = duihuan;
+            routes["connector.entryHandler.firstBoard"] = firstBoard;
         }
 
         public static Server start()

@@ -10,6 +10,18 @@ public class UIWidget : MonoBehaviour
 public class UILabel : UIWidget
 {
     public string text = "";
+
+    // The printed size in units of the font size: the longest line's characters by the count of lines.
+    public Vector2 relativeSize
+    {
+        get
+        {
+            string[] lines = text.Split('\n');
+            int width = 0;
+            foreach (string line in lines) width = System.Math.Max(width, line.Length);
+            return new Vector2(width, lines.Length);
+        }
+    }
 }
 
 public class UISprite : UIWidget

@@ -26,6 +26,13 @@ namespace UnityEngine
                 if (pair.Value <= Time.time) { toDestroy.Remove(pair); destroyNow(pair.Key); }
         }
 
+        // The player leaves: every live component hears OnApplicationQuit.
+        public static void Quit()
+        {
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+                if (!mb.destroyed) call(mb, "OnApplicationQuit");
+        }
+
         // A new scene for the host or a test: every object goes, the clock starts again.
         public static void Reset()
         {

@@ -21,6 +21,11 @@ namespace UnityEngine
         public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
+    public class Mathf
+    {
+        public static float Clamp01(float value) { return value < 0 ? 0 : value > 1 ? 1 : value; }
+    }
+
     public struct Quaternion
     {
         public float x, y, z, w;

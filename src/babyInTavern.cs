@@ -1,0 +1,6 @@
+/// <summary>
+/// A hero waiting in the tavern.
+/// </summary>
+public class babyInTavern
+{
+}

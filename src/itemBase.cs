@@ -1,0 +1,4 @@
+public class itemBase
+{
+    public itemData itemRef;
+}

@@ -1,0 +1,9 @@
+public class lgpublicMessage
+{
+    public speakMsg msg;
+
+    public lgpublicMessage(speakMsg _msg)
+    {
+        msg = _msg;
+    }
+}

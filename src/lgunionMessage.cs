@@ -1,0 +1,9 @@
+public class lgunionMessage
+{
+    public speakMsg msg;
+
+    public lgunionMessage(speakMsg _msg)
+    {
+        msg = _msg;
+    }
+}

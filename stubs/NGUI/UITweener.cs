@@ -1,0 +1,50 @@
+// Stand-in for the NGUI library's tweens: the factor runs from 0 to 1 over the duration, each frame applied by the tween.
+using UnityEngine;
+
+public abstract class UITweener : MonoBehaviour
+{
+    public delegate void OnFinished(UITweener tween);
+
+    public float duration = 1f;
+    public OnFinished onFinished;
+    float factor;
+    bool forward = true;
+
+    public float tweenFactor { get { return factor; } }
+
+    void Update()
+    {
+        factor = Mathf.Clamp01(factor + (forward ? 1 : -1) * Time.deltaTime / duration);
+        OnUpdate(factor);
+        if (factor == (forward ? 1f : 0f))
+        {
+            enabled = false;
+            if (onFinished != null) onFinished(this);
+        }
+    }
+
+    public void Play(bool forward)
+    {
+        this.forward = forward;
+        enabled = true;
+    }
+
+    public void Reset()
+    {
+        factor = forward ? 0f : 1f;
+        OnUpdate(factor);
+    }
+
+    protected abstract void OnUpdate(float factor);
+}
+
+public class TweenAlpha : UITweener
+{
+    public float from = 0f;
+    public float to = 1f;
+
+    protected override void OnUpdate(float factor)
+    {
+        GetComponent<UIWidget>().alpha = from + (to - from) * factor;
+    }
+}
