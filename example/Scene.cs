@@ -45,11 +45,15 @@ public static class Scene
         main.AddComponent<SoundMag>();
         main.AddComponent<dotaClient>();
         main.AddComponent<lgPushNotice>();
+        main.AddComponent<xiaoLaBaShowMgr>();
+        obj("Panel_Index", null).AddComponent<UIIndexPanelLogic>();
         obj("PlatformMsg", null).AddComponent<platform_notice_handle>();
         notice();
         Loading loading = obj("Loading", null).AddComponent<Loading>();
         loading.spinner = label("Spinner", loading.gameObject, "Loading...", false).gameObject;
         bulletin();
+        sellDialog();
+        inventory();
 
         GameObject index = obj("UIIndex", null);
         index.AddComponent<UIIndexLogic>();
@@ -135,6 +139,86 @@ public static class Scene
         mag.jiangePrab = line.gameObject;
     }
 
+    static UISprite sprite(string name, GameObject parent, string spriteName, bool active = true)
+    {
+        UISprite s = obj(name, parent, active).AddComponent<UISprite>();
+        s.spriteName = spriteName;
+        return s;
+    }
+
+    // A button: its collider, its background and its caption.
+    static GameObject uiButton(string name, GameObject parent, string caption, string atlas = "UI_Button")
+    {
+        GameObject b = obj(name, parent);
+        b.AddComponent<BoxCollider>();
+        obj("Background", b).AddComponent<UISlicedSprite>().atlas = lgAtlasMag.inst.GetThisAtlas(atlas);
+        label("Label", b, caption);
+        return b;
+    }
+
+    static void sellDialog()
+    {
+        GameObject root = obj("SellDialog", null);
+        UISellInventoryMag mag = root.AddComponent<UISellInventoryMag>();
+        mag.dialog = obj("Dialog", root, false);
+        mag.CountLabel = label("Count", mag.dialog, "");
+        mag.PriceLabel = label("Price", mag.dialog, "");
+        foreach (string b in new[] { "Add", "Sub", "OK", "Cancel" }) button(b, mag.dialog, root, "On" + (b == "OK" ? "Ok" : b));
+    }
+
+    // The inventory: the detail panel on the left, the tabs and the slots on the right, the rune panel.
+    static void inventory()
+    {
+        GameObject root = obj("Inventory", null);
+        UIInventoryMag mag = root.AddComponent<UIInventoryMag>();
+        GameObject left = obj("Left", root, false);
+        mag.Panel_Left = left.AddComponent<UIButtonTween>();
+        GameObject detail = obj("Detail", left);
+        detail.AddComponent<UIPanel>();
+        detail.AddComponent<TweenAlpha>().enabled = false;
+        obj("Panel_InventoryDetail", detail).AddComponent<UIPanel>();
+        UIInventoryLeftMag info = detail.AddComponent<UIInventoryLeftMag>();
+        info.ItemPic = sprite("ItemPic", detail, "").gameObject;
+        info.Skin_Quality = sprite("Quality", detail, "");
+        info.Skin_QualityBG = sprite("QualityBG", detail, "");
+        info.ItemName = label("Name", detail, "");
+        info.ItemDetail = label("Desc", detail, "");
+        info.ItemPrice = label("Price", detail, "");
+        info.ItemCount = label("Count", detail, "");
+        info.GodEquipLevel = label("Level", detail, "");
+        info.ButtonUse = uiButton("UseButton", detail, "Use");
+        info.ButtonSell = uiButton("SellButton", detail, "Sell", "UI_ButtonRed");
+
+        GameObject right = obj("Right", root, false);
+        mag.Panel_Right = right.AddComponent<UIButtonTween>();
+        mag.ItemGrid = obj("Grid", right).AddComponent<UIGrid>();
+        mag.ItemGrid.maxPerLine = 4;
+        mag.ItemGrid.cellWidth = mag.ItemGrid.cellHeight = 100;
+        string[] tabs = { "All", "Property", "Material", "Equip", "Equipment" };
+        mag.Pages = new GameObject[tabs.Length];
+        mag.PagesActive = new GameObject[tabs.Length];
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            mag.Pages[i] = uiButton("Tab" + i, right, tabs[i]);
+            mag.PagesActive[i] = sprite("Active", mag.Pages[i], "UI_TabActive", false).gameObject;
+        }
+        mag.ClassfyActive = new GameObject[0];
+        mag.PanelRunesButton = uiButton("RunesButton", right, "Runes");
+        mag.PanelStoreButton = uiButton("StoreButton", right, "Sort");
+        mag.JudgeBar = obj("ScrollBar", right).AddComponent<UIScrollBar>();
+        mag.PanelBG = sprite("Background", right, "UI_BagBG");
+        mag.Panel_Runes = label("Runes", root, "Runes", false).gameObject;
+
+        GameObject slot = obj("itemSlot", prefabs);
+        slot.AddComponent<BoxCollider>();
+        InventoryItemEvent ev = slot.AddComponent<InventoryItemEvent>();
+        ev.ItemPic = sprite("Icon", slot, "");
+        ev.Skin_Quality = sprite("Frame", slot, "");
+        ev.ItemCount = label("Count", slot, "");
+        ev.SelectMark = sprite("Select", slot, "UI_Select", false).gameObject;
+        mag.ItemPrefb = slot;
+    }
+
     public static void frames(int n)
     {
         for (int i = 0; i < n; i++) PlayerLoop.Frame(frameTime);
@@ -163,7 +247,10 @@ public static class Scene
         StringBuilder shown = new StringBuilder();
         switch (w[0])
         {
-            case "click": UICamera.Notify(go, "OnClick", null); break;
+            case "click":
+                if (go.collider != null && !go.collider.enabled) return "not clickable " + w[1] + "\n";
+                UICamera.Notify(go, "OnClick", null);
+                break;
             case "type": go.GetComponent<UILabel>().text = w.Length > 2 ? w[2] : ""; break;
             case "send":
                 string[] m = w[2].Split(' ', 2);

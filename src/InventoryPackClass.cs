@@ -571,10 +571,6 @@ public class UIInventoryLeftMag : MonoBehaviour
     /// <param name="IsCanUse">0：可以使用；其他：不能使用</param>
     public void SetIsCanUse(int IsCanUse, int PackType, int IsCansale)
     {
-        // The labels are re-read on every call, so when a button is already greyed the grey colour
-        // tags become part of the "old" text and wrap again on the next disabling call.
-        oldUseName = UseNameLabel.text;
-        oldSaleName = SaleNameLabel.text;
         // Only exactly 0 enables use; -1 and any other value grey it out.
         if (IsCanUse == 0)
         {
@@ -607,7 +603,7 @@ public class UIInventoryLeftMag : MonoBehaviour
         if (IsCansale == 1)
         {
             SaleNameLabel.text = oldSaleName;
-            ButtonSell.GetComponentInChildren<UISlicedSprite>().atlas = BackupAtlas;
+            ButtonSell.GetComponentInChildren<UISlicedSprite>().atlas = SellBackupAtlas;
             ButtonSell.GetComponent<BoxCollider>().enabled = true;
             nIsCanSale = IsCansale;
         }

@@ -34,6 +34,14 @@ public class NoticeMsg : MonoBehaviour
         inputCB = cb;
     }
 
+    /// <summary>
+    /// A notice from the notice table; {0} in its text becomes n.
+    /// </summary>
+    public void CallNoticeMsg1Prefab(string key, int n)
+    {
+        CallNoticeMsg(string.Format(UIStringMag.inst.notice[key], n));
+    }
+
     public void CallNoticeMsg(string msg)
     {
         show(msg, false, false);

@@ -163,7 +163,7 @@ public class UIInventoryMag : MonoBehaviour {
             lsItems[i].GetComponent<InventoryItemEvent>().SetCurrentPage(nPage);
         }
 
-        if (LastSelect > 0)
+        if (LastSelect >= 0)
             lsItems[LastSelect].GetComponent<InventoryItemEvent>().SetLastSelect();
     }
 

@@ -11,6 +11,12 @@ public class UIStringMag
         }
     }
 
+    public string UI_GrayColor;
+    public string UI_ColorEnd;
+    /// <summary>
+    /// The notices' texts, by key.
+    /// </summary>
+    public System.Collections.Generic.Dictionary<string, string> notice;
     public string jihuma;
     public string duihuan_ok;
     public string duihuan_fail;

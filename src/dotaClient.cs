@@ -44,6 +44,7 @@ public class dotaClient : MonoBehaviour
         theMe.merit = (int)p["merit"];
         ShopSys.Ins.yk = new yueKa();
         ShopSys.Ins.yk.activeDay = (int)p["yk"];
+        itemPackMgr.Ins.setPack(p);
     }
 
     /// <summary>
@@ -53,6 +54,8 @@ public class dotaClient : MonoBehaviour
     {
         theMe = null;
         ChatControl.Ins.re_login_game();
+        if (UIInventoryMag.Ins != null)
+            UIInventoryMag.Ins.re_login_game();
         ask_player_data();
     }
 }

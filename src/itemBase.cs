@@ -1,4 +1,5 @@
 public class itemBase
 {
+    public item_type pack_type;
     public itemData itemRef;
 }

@@ -7,4 +7,9 @@ public class normalRoleBase
     public int coin;
     public int diamond;
     public int merit;
+
+    public void useItemForMe(int id, int n)
+    {
+        itemPackMgr.Ins.ask("area.itemHandler.useItem", id, n);
+    }
 }

@@ -36,7 +36,7 @@ namespace GameServer
         void give(JsonObject reward)
         {
             foreach (var pair in reward)
-                if (player[pair.Key] != null) player[pair.Key] = (int)player[pair.Key] + (int)pair.Value;
+                if (pair.Value is JsonValue && player[pair.Key] != null) player[pair.Key] = (int)player[pair.Key] + (int)pair.Value;
         }
     }
 }

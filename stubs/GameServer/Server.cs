@@ -28,6 +28,10 @@ namespace GameServer
             routes["connector.entryHandler.enter"] = enter;
             routes["area.shopHandler.duihuan"] = duihuan;
             routes["connector.entryHandler.firstBoard"] = firstBoard;
+            routes["area.itemHandler.sellItem"] = b => sell(b, 1);
+            routes["area.itemHandler.sellResource"] = b => sell(b, 3);
+            routes["area.itemHandler.sellHallow"] = sellHallow;
+            routes["area.itemHandler.useItem"] = useItem;
         }
 
         public static Server start()

@@ -45,6 +45,9 @@ public class TweenAlpha : UITweener
 
     protected override void OnUpdate(float factor)
     {
-        GetComponent<UIWidget>().alpha = from + (to - from) * factor;
+        float a = from + (to - from) * factor;
+        UIPanel panel = GetComponent<UIPanel>();
+        if (panel != null) panel.alpha = a;
+        else GetComponent<UIWidget>().alpha = a;
     }
 }

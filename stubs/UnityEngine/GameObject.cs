@@ -42,7 +42,9 @@ namespace UnityEngine
             foreach (Component c in components.ToArray())
             {
                 MonoBehaviour mb = c as MonoBehaviour;
-                if (mb != null && mb.enabled) PlayerLoop.call(mb, active ? "OnEnable" : "OnDisable");
+                if (mb == null) continue;
+                if (active && !mb.awoken) PlayerLoop.awake(mb);
+                else if (mb.enabled) PlayerLoop.call(mb, active ? "OnEnable" : "OnDisable");
             }
             foreach (Transform child in transform.children.ToArray())
                 if (child.gameObject.activeSelf_) child.gameObject.activeChanged(active);
@@ -117,6 +119,8 @@ namespace UnityEngine
                 if (!c.destroyed) PlayerLoop.call(c, methodName, value);
         }
 
+        public GameObject gameObject { get { return this; } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
     }
 
@@ -150,8 +154,8 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool started;
-        internal void resetLife() { started = false; }
+        internal bool started, awoken;
+        internal void resetLife() { started = awoken = false; }
         public static void print(object message) { Debug.Log(message); }
     }
 

@@ -19,7 +19,7 @@ namespace UnityEngine
             Time.frameCount++;
             MonoBehaviour[] now = behaviours.ToArray();
             foreach (MonoBehaviour mb in now)
-                if (live(mb) && !mb.started) { mb.started = true; call(mb, "Start"); }
+                if (live(mb) && mb.awoken && !mb.started) { mb.started = true; call(mb, "Start"); }
             foreach (MonoBehaviour mb in now)
                 if (live(mb) && mb.started) call(mb, "Update");
             foreach (var pair in toDestroy.ToArray())
@@ -49,9 +49,16 @@ namespace UnityEngine
             return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy;
         }
 
+        // Awake and OnEnable once the object is active in the hierarchy: at once, or when it is activated.
         internal static void added(MonoBehaviour mb)
         {
             behaviours.Add(mb);
+            if (mb.gameObject.activeInHierarchy) awake(mb);
+        }
+
+        internal static void awake(MonoBehaviour mb)
+        {
+            mb.awoken = true;
             call(mb, "Awake");
             if (live(mb)) call(mb, "OnEnable");
         }

@@ -1,0 +1,5 @@
+public class roleProp
+{
+    public int prop_id;
+    public float prop_value;
+}
