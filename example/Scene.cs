@@ -54,6 +54,7 @@ public static class Scene
         bulletin();
         sellDialog();
         inventory();
+        arena();
 
         GameObject index = obj("UIIndex", null);
         index.AddComponent<UIIndexLogic>();
@@ -111,6 +112,9 @@ public static class Scene
         n.dialog = obj("Dialog", root, false);
         n.text = label("Text", n.dialog, "");
         n.input = label("Input", n.dialog, "");
+        n.cost = label("Cost", n.dialog, "");
+        n.costIcon = sprite("Icon", n.cost.gameObject, "");
+        n.times = label("Times", n.dialog, "");
         button("OK", n.dialog, root, "OnOk");
         n.cancelBt = button("Cancel", n.dialog, root, "OnCancel").gameObject;
         n.loginUI = label("Login", null, "Login", false).gameObject;
@@ -217,6 +221,86 @@ public static class Scene
         ev.ItemCount = label("Count", slot, "");
         ev.SelectMark = sprite("Select", slot, "UI_Select", false).gameObject;
         mag.ItemPrefb = slot;
+    }
+
+    static UILabel[] labels(string prefix, GameObject parent, int n)
+    {
+        UILabel[] l = new UILabel[n];
+        for (int i = 0; i < n; i++) l[i] = label(prefix + i, parent, "");
+        return l;
+    }
+
+    static TweenPosition slide(GameObject go, float fromX, float toX)
+    {
+        TweenPosition tw = go.AddComponent<TweenPosition>();
+        tw.from = new Vector3(fromX, 0, 0);
+        tw.to = new Vector3(toX, 0, 0);
+        tw.enabled = false;
+        return tw;
+    }
+
+    // The arena: the player's standing and tries on the main panel, the ranks, the opponent chooser.
+    static void arena()
+    {
+        GameObject pop = obj("PopWindow", null);
+        pop.AddComponent<PopInformationWindow>().PvpLog = label("PvpLog", pop, "Fight log", false).gameObject.AddComponent<lgPvPLog>();
+        GameObject reward = obj("RewardPanel", null);
+        uiBattleFieldRewardMag rewards = reward.AddComponent<uiBattleFieldRewardMag>();
+        rewards.panel = obj("Panel", reward, false);
+        rewards.describe = label("Describe", rewards.panel, "");
+
+        GameObject row = obj("rankRow", prefabs);
+        row.AddComponent<BoxCollider>();
+        PVPRankListItem item = row.AddComponent<PVPRankListItem>();
+        item.RankCount = label("Rank", row, "");
+        item.Name = label("Name", row, "");
+        item.Level = label("Level", row, "");
+        item.Crown = sprite("Crown", row, "");
+        item.CrownAtlas = "UI_Icon_Rank";
+        item.CrownSprite = new[] { "UI_Crown_Gold", "UI_Crown_Silver", "UI_Crown_Bronze" };
+        GameObject digit = sprite("digit", prefabs, "").gameObject;
+
+        GameObject root = obj("Arena", null, false);
+        UIPVPMag mag = root.AddComponent<UIPVPMag>();
+        mag.PanelMain = obj("Main", root);
+        slide(mag.PanelMain, 0, -1000);
+        GameObject main = mag.PanelMain;
+        mag.WaitEnter = label("WaitEnter", main, "");
+        mag.PlayerName = label("PlayerName", main, "");
+        mag.CurrentRank = obj("CurrentRank", main);
+        mag.NoPaiming = label("NoRank", main, "").gameObject;
+        mag.PicPrefab = digit;
+        mag.Prestige = label("Merit", main, "");
+        mag.WinCount = label("WinCount", main, "");
+        mag.TopRank = label("TopRank", main, "");
+        mag.RankList = obj("Ranks", main).AddComponent<UIGrid>();
+        mag.RankList.maxPerLine = 1;
+        mag.RankList.cellHeight = 60;
+        mag.Rankprefb = row;
+        mag.PayMoneyCount = label("Price", main, "");
+        mag.ChallengeCountObj = obj("Tries", main);
+        mag.ChallengeCount = labels("Try", mag.ChallengeCountObj, 5);
+        mag.ColdTimeObj = obj("Cold", main, false);
+        mag.ColdTime = labels("Cold", mag.ColdTimeObj, 8);
+        mag.PayMoneyButton = uiButton("PayButton", main, "Buy");
+        mag.EnterButton = uiButton("EnterButton", main, "Challenge");
+        mag.ChallengeLog = label("Log", main, "");
+        mag.RefreshTime = label("RefreshTime", main, "");
+        mag.RefreshButton = uiButton("RefreshButton", main, "");
+        mag.LeftTimesGameObject = obj("OpensIn", main, false);
+        mag.LeftTimes = labels("Digit", mag.LeftTimesGameObject, 6);
+        mag.Refreshtime = label("Sweep", main, "");
+        button("RewardButton", main, root, "openReward");
+        button("LogButton", main, root, "ShowLog");
+        button("ShopButton", main, root, "PopShop");
+
+        mag.ChooseMag = obj("Chooser", root);
+        slide(mag.ChooseMag, 1000, 0);
+        mag.ChooseMag.transform.localPosition = new Vector3(1000, 0, 0);
+        lgPKChooseMag chooser = mag.ChooseMag.AddComponent<lgPKChooseMag>();
+        chooser.RoleList = obj("Opponents", mag.ChooseMag).AddComponent<UIGrid>();
+        chooser.RolePrefab = row;
+        root.SetActive(true);
     }
 
     public static void frames(int n)

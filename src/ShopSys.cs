@@ -36,11 +36,11 @@ public class ShopSys
         if ((int)d["code"] == 200)
         {
             dotaClient.Ins.setMe(d["player"]);
-            NoticeMsg.Ins.CallNoticeMsg(UIStringMag.inst.duihuan_ok);
+            NoticeMsg.Ins.CallNoticeMsg("DHM_OK");
         }
         else
         {
-            NoticeMsg.Ins.CallNoticeMsg(UIStringMag.inst.duihuan_fail);
+            NoticeMsg.Ins.CallNoticeMsg("DHM_FAIL");
         }
     }
 }

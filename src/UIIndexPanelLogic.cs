@@ -13,6 +13,7 @@ public class UIIndexPanelLogic : MonoBehaviour
     public string LabelColor = "[ffcc00]";
 
     public ButtonFuncList_ nowFunc = ButtonFuncList_.none;
+    public MallType_ nowMall = MallType_.none;
 
     void Awake()
     {
@@ -22,6 +23,11 @@ public class UIIndexPanelLogic : MonoBehaviour
     public void OpenFunc(ButtonFuncList_ func)
     {
         nowFunc = func;
+    }
+
+    public void OpenSomeShop(MallType_ mall)
+    {
+        nowMall = mall;
     }
 
     void UIReturnBack()

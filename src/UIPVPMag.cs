@@ -10,11 +10,15 @@ public class UIPVPMag : MonoBehaviour
 	public void OnDestroy()
 	{
 		_ins = null;
+		gameEventCenter.RemoveListener(gameEventCenter.ARENA_INIT, UpdateItems);
+		gameEventCenter.RemoveListener(gameEventCenter.ARENA_INIT, SetReflashTime);
 	}
 	
 	void Awake()
 	{
 		_ins = this;
+		gameEventCenter.AddListener(gameEventCenter.ARENA_INIT, UpdateItems);
+		gameEventCenter.AddListener(gameEventCenter.ARENA_INIT, SetReflashTime);
 	}
 	
 	public void re_login_game()
@@ -216,6 +220,7 @@ public class UIPVPMag : MonoBehaviour
 	{
 		if(ShowColdTime)
 		{
+			ColdTimeCount();
 		}
 		UpdateReflashTime();
 	}

@@ -12,4 +12,9 @@ public class dailyLog
     }
 
     public string forumUrl;
+
+    /// <summary>
+    /// The server's clock, in seconds, as last told and counted on since.
+    /// </summary>
+    public float WorldTime;
 }

@@ -14,6 +14,16 @@ public class dotaClient : MonoBehaviour
 
     public normalRoleBase theMe;
 
+    /// <summary>
+    /// Seconds until the arena opens.
+    /// </summary>
+    public float JJCReflashTime;
+    /// <summary>
+    /// Seconds left of the arena's cool-down.
+    /// </summary>
+    public int nColdTime;
+    float fColdTime;
+
     void Awake()
     {
         Ins = this;
@@ -22,6 +32,21 @@ public class dotaClient : MonoBehaviour
     void Start()
     {
         ask_player_data();
+    }
+
+    // The clocks count down with the frames.
+    void Update()
+    {
+        dailyLog.Ins.WorldTime += Time.deltaTime;
+        if (JJCReflashTime > 0)
+            JJCReflashTime -= Time.deltaTime;
+        if (fColdTime <= 0 || fColdTime > nColdTime)
+            fColdTime = nColdTime;
+        if (fColdTime > 0)
+        {
+            fColdTime -= Time.deltaTime;
+            nColdTime = Mathf.CeilToInt(Mathf.Max(fColdTime, 0));
+        }
     }
 
     public void ask_player_data()
@@ -42,6 +67,7 @@ public class dotaClient : MonoBehaviour
         theMe.coin = (int)p["coin"];
         theMe.diamond = (int)p["diamond"];
         theMe.merit = (int)p["merit"];
+        theMe.vip = (int)p["vip"];
         ShopSys.Ins.yk = new yueKa();
         ShopSys.Ins.yk.activeDay = (int)p["yk"];
         itemPackMgr.Ins.setPack(p);
@@ -56,6 +82,8 @@ public class dotaClient : MonoBehaviour
         ChatControl.Ins.re_login_game();
         if (UIInventoryMag.Ins != null)
             UIInventoryMag.Ins.re_login_game();
+        if (UIPVPMag.Ins != null)
+            UIPVPMag.Ins.re_login_game();
         ask_player_data();
     }
 }

@@ -7,6 +7,7 @@ public class normalRoleBase
     public int coin;
     public int diamond;
     public int merit;
+    public int vip;
 
     public void useItemForMe(int id, int n)
     {

@@ -126,13 +126,13 @@ public class AccountTests
         Scene.command("click Notice/Dialog/OK");
         Assert.Equal(1500, dotaClient.Ins.theMe.coin);
         Assert.Equal(120, dotaClient.Ins.theMe.diamond);
-        Assert.Contains(UIStringMag.inst.duihuan_ok, Scene.command("show Notice"));
+        Assert.Contains(UIStringMag.inst.notice["DHM_OK"], Scene.command("show Notice"));
 
         Scene.command("click Notice/Dialog/OK");
         Scene.command("click UIIndex/CodeButton");
         Scene.command("type Notice/Dialog/Input WELCOME1");
         Scene.command("click Notice/Dialog/OK");
-        Assert.Contains(UIStringMag.inst.duihuan_fail, Scene.command("show Notice"));
+        Assert.Contains(UIStringMag.inst.notice["DHM_FAIL"], Scene.command("show Notice"));
         Assert.Equal(1500, dotaClient.Ins.theMe.coin);
     }
 

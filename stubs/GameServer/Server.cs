@@ -32,6 +32,11 @@ namespace GameServer
             routes["area.itemHandler.sellResource"] = b => sell(b, 3);
             routes["area.itemHandler.sellHallow"] = sellHallow;
             routes["area.itemHandler.useItem"] = useItem;
+            routes["area.arenaHandler.init"] = b => arenaReply();
+            routes["area.arenaHandler.buyTimes"] = buyTimes;
+            routes["area.arenaHandler.resetCold"] = resetCold;
+            routes["area.arenaHandler.timeReflash"] = timeReflash;
+            routes["area.arenaHandler.pkList"] = pkList;
         }
 
         public static Server start()

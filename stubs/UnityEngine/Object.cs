@@ -15,6 +15,7 @@ namespace UnityEngine
 
         public static bool operator ==(Object a, Object b)
         {
+            if (ReferenceEquals(a, b)) return true;
             bool aNull = ReferenceEquals(a, null) || a.destroyed;
             bool bNull = ReferenceEquals(b, null) || b.destroyed;
             if (aNull || bNull) return aNull && bNull;

@@ -85,10 +85,10 @@ namespace UnityEngine
             comp.destroyed = true;
             comp.gameObject.components.Remove(comp);
             MonoBehaviour mb = comp as MonoBehaviour;
-            if (mb != null)
+            if (!ReferenceEquals(mb, null))
             {
                 behaviours.Remove(mb);
-                call(mb, "OnDestroy");
+                if (mb.awoken) call(mb, "OnDestroy");
             }
         }
 

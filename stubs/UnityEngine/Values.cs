@@ -24,6 +24,8 @@ namespace UnityEngine
     public class Mathf
     {
         public static float Clamp01(float value) { return value < 0 ? 0 : value > 1 ? 1 : value; }
+        public static float Max(float a, float b) { return a > b ? a : b; }
+        public static int CeilToInt(float f) { return (int)System.Math.Ceiling(f); }
     }
 
     public struct Quaternion

@@ -1,0 +1,7 @@
+/// <summary>
+/// What the buy-times dialog sells.
+/// </summary>
+public enum Buy_Type
+{
+    JJC,
+}

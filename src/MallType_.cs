@@ -1,0 +1,8 @@
+/// <summary>
+/// The shops the index panel opens.
+/// </summary>
+public enum MallType_
+{
+    none,
+    MeritMall,
+}

@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using LitJson;
+using SimpleJson;
+using Net;
+
+/// <summary>
+/// The arena: the player's tries, rank and cool-down, and the ranked players, as the server keeps them.
+/// </summary>
+public class arenaSys
+{
+    private static arenaSys _ins = null;
+    public static arenaSys Ins
+    {
+        get
+        {
+            if (_ins == null)
+                _ins = new arenaSys();
+            return _ins;
+        }
+    }
+
+    public bool is_init_net = false;
+    public int curFightTimes;
+    public int fightTimesMax;
+    public int reflashNeedDiamand;
+    public int curReflashTimes;
+    public int curRank;
+    public int topRank;
+    public int continueWinTimes;
+    public float NextOpenTime;
+    public List<arenaRankInfo> list_playerRank = new List<arenaRankInfo>();
+    /// <summary>
+    /// The opponents offered for a challenge.
+    /// </summary>
+    public List<arenaRankInfo> list_pkMan = new List<arenaRankInfo>();
+
+    public void ask_arena_init()
+    {
+        netClient.Ins.request("area.arenaHandler.init", new JsonObject(), CB_arena);
+    }
+
+    public void ask_reflashArena()
+    {
+        netClient.Ins.request("area.arenaHandler.buyTimes", new JsonObject(), CB_arena);
+    }
+
+    public void ask_reflashJJC()
+    {
+        netClient.Ins.request("area.arenaHandler.resetCold", new JsonObject(), CB_arena);
+    }
+
+    public void ask_time_reflash()
+    {
+        netClient.Ins.request("area.arenaHandler.timeReflash", new JsonObject(), CB_arena);
+    }
+
+    public void ask_pk_man_list()
+    {
+        netClient.Ins.request("area.arenaHandler.pkList", new JsonObject(), CB_pk_man_list);
+    }
+
+    static List<arenaRankInfo> rankList(JsonData list)
+    {
+        return JsonMapper.ToObject<List<arenaRankInfo>>(list.ToJson());
+    }
+
+    /// <summary>
+    /// The arena and the player as the server has them now; the screen is refreshed through ARENA_INIT.
+    /// </summary>
+    void CB_arena(string data)
+    {
+        JsonData d = JsonMapper.ToObject(data);
+        JsonData a = d["arena"];
+        curFightTimes = (int)a["curFightTimes"];
+        fightTimesMax = (int)a["fightTimesMax"];
+        reflashNeedDiamand = (int)a["reflashNeedDiamand"];
+        curReflashTimes = (int)a["curReflashTimes"];
+        curRank = (int)a["curRank"];
+        topRank = (int)a["topRank"];
+        continueWinTimes = (int)a["continueWinTimes"];
+        NextOpenTime = (int)a["NextOpenTime"];
+        list_playerRank = rankList(a["players"]);
+        dailyLog.Ins.WorldTime = (int)d["time"];
+        dotaClient.Ins.nColdTime = (int)a["coldTime"];
+        dotaClient.Ins.setMe(d["player"]);
+        is_init_net = true;
+        gameEventCenter.Broadcast(gameEventCenter.ARENA_INIT);
+    }
+
+    void CB_pk_man_list(string data)
+    {
+        list_pkMan = rankList(JsonMapper.ToObject(data)["pk"]);
+        gameEventCenter.Broadcast(gameEventCenter.PK_LIST_UPDATE);
+    }
+}
