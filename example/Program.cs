@@ -7,7 +7,7 @@ public static class Program
     public static void Main()
     {
         Scene.start(Path.Combine(Path.GetTempPath(), "game-host"));
-        Console.WriteLine("ready: click PATH, type PATH TEXT, send PATH METHOD [ARG], show PATH, frames N, quit");
+        Console.WriteLine("ready (a path part #N is the Nth child): click PATH, type PATH TEXT, send PATH METHOD [ARG], show PATH, frames N, quit");
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {

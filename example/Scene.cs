@@ -55,6 +55,7 @@ public static class Scene
         sellDialog();
         inventory();
         arena();
+        team();
 
         GameObject index = obj("UIIndex", null);
         index.AddComponent<UIIndexLogic>();
@@ -303,6 +304,86 @@ public static class Scene
         root.SetActive(true);
     }
 
+    // The team screen over the lobby: the hero list with its job tabs, the five slots, captain and fight buttons;
+    // and the screens that open it for a fight: the trial screen and the mine war's.
+    static void team()
+    {
+        GameObject pop = GameObject.Find("PopWindow");
+        PopInformationWindow window = pop.GetComponent<PopInformationWindow>();
+        GameObject setting = obj("TeamSetting", pop, false);
+        window.Panel_TeamSetting = setting;
+
+        GameObject card = obj("heroCard", prefabs);
+        card.AddComponent<BoxCollider>();
+        lgHeroCardMag mag = card.AddComponent<lgHeroCardMag>();
+        mag.Icon = sprite("Icon", card, "");
+        mag.Name = label("Name", card, "");
+        mag.Level = label("Level", card, "");
+        mag.SelectMark = sprite("Select", card, "UI_Select", false).gameObject;
+        mag.LeaderMark = sprite("Leader", card, "UI_Captain", false).gameObject;
+        mag.DeadMark = sprite("Dead", card, "UI_Dead", false).gameObject;
+        mag.HpLine = obj("Hp", card, false).AddComponent<UISlider>();
+        obj("AE_JoinTeam", card);
+
+        GameObject top = obj("Heroes", setting);
+        window.Panel_TeamTop = top;
+        HeroGridList heroes = top.AddComponent<HeroGridList>();
+        heroes.Title = label("Title", top, "");
+        heroes.closeBtn = uiButton("Close", top, "Close");
+        heroes.roleInfo_Prefab = card;
+        heroes.hero_Grid = obj("Grid", top).AddComponent<UIGrid>();
+        heroes.hero_Grid.maxPerLine = 4;
+        heroes.hero_Scrollbar = obj("ScrollBar", top).AddComponent<UIScrollBar>();
+        lgHeroListPlanMag jobs = top.AddComponent<lgHeroListPlanMag>();
+        jobs.heroList = heroes;
+        foreach (int job in new[] { -1, 0, 1, 2 })
+        {
+            btHeroListPlaneEvent tab = uiButton("Job" + job, top, job < 0 ? "All" : "Job " + job).AddComponent<btHeroListPlaneEvent>();
+            tab.nClickId = job;
+            tab.HeroListLogic = jobs;
+        }
+
+        GameObject campGo = obj("Camp", setting);
+        CampGrid camp = campGo.AddComponent<CampGrid>();
+        camp.FightValueLbl = label("Power", campGo, "0");
+        for (int i = 0; i < 5; i++)
+        {
+            GameObject slot = obj("Slot" + i, campGo);
+            slot.transform.localPosition = new Vector3(100 * i, -300, 0);
+            camp.campList_UIObjs.Add(slot);
+            UISprite header = sprite("Header" + i, campGo, "UI_CaptainChoose");
+            header.enabled = false;
+            camp.campList_UIHeaders.Add(header.gameObject);
+        }
+        GameObject effect = obj("joinEffect", prefabs);
+        effect.AddComponent<ParticleSystem>();
+        camp.effect = effect;
+        camp.btn_Fight = uiButton("Fight", campGo, "Fight");
+        camp.btn_setCaptain = uiButton("Captain", campGo, UIStringMag.inst.setCaption);
+        camp.mainMag = obj("MineWar", null).AddComponent<uiBattleFieldPipeiMag>();
+        lgUIExamMag trial = obj("Trial", null).AddComponent<lgUIExamMag>();
+        trial.list_shiliancfg.Add(new shilianCfg { type = 1, mapID = 1 });
+        camp.Exammag = trial;
+        camp.modcfg = new shilianModCfg { nZYType = 1 };
+        camp.modcfg.list_race.AddRange(new[] { 1, 2 });
+        setting.AddComponent<autoCloseObj>();
+        setting.SetActive(true);
+    }
+
+    // A path as GameObject.Find takes it, where a part "#N" stands for the Nth child.
+    public static GameObject find(string path)
+    {
+        int hash = path.IndexOf("/#");
+        if (hash < 0) return GameObject.Find(path);
+        GameObject parent = GameObject.Find(path.Substring(0, hash));
+        if (parent == null) return null;
+        string rest = path.Substring(hash + 2);
+        int slash = rest.IndexOf('/');
+        Transform child = parent.transform.GetChild(int.Parse(slash < 0 ? rest : rest.Substring(0, slash)));
+        if (slash >= 0) child = child.FindChild(rest.Substring(slash + 1));
+        return child != null && child.gameObject.activeInHierarchy ? child.gameObject : null;
+    }
+
     public static void frames(int n)
     {
         for (int i = 0; i < n; i++) PlayerLoop.Frame(frameTime);
@@ -326,7 +407,7 @@ public static class Scene
             frames(int.Parse(w[1]));
             return "";
         }
-        GameObject go = w.Length > 1 ? GameObject.Find(w[1]) : null;
+        GameObject go = w.Length > 1 ? find(w[1]) : null;
         if (go == null) return "no object " + (w.Length > 1 ? w[1] : "") + "\n";
         StringBuilder shown = new StringBuilder();
         switch (w[0])
@@ -343,6 +424,7 @@ public static class Scene
             case "show":
                 foreach (UIWidget widget in go.GetComponentsInChildren<UIWidget>())
                 {
+                    if (!widget.enabled) continue;
                     UISprite sprite = widget as UISprite;
                     UILabel l = widget as UILabel;
                     if (l != null) shown.Append(widget.name + ": " + l.text + "\n");

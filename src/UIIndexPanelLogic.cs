@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -28,6 +29,23 @@ public class UIIndexPanelLogic : MonoBehaviour
     public void OpenSomeShop(MallType_ mall)
     {
         nowMall = mall;
+    }
+
+    /// <summary>
+    /// Whether the team may fight where only these jobs may: at least one member, every member of them.
+    /// </summary>
+    public bool CheckFightBaby(List<int> list_race, List<normalRoleBase> team)
+    {
+        bool any = false;
+        foreach (normalRoleBase role in team)
+        {
+            if (role == null)
+                continue;
+            if (!list_race.Contains(role.prop.race))
+                return false;
+            any = true;
+        }
+        return any;
     }
 
     void UIReturnBack()

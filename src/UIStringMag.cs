@@ -31,6 +31,15 @@ public class UIStringMag
     public string str_Duchongzhi;
     public string ReCd;
     public string RefreshTime;
+    public string cancelCaption;
+    public string setCaption;
+    public string noRole;
+    public string hasCaptain;
+    public string yz_can_not_battle;
+    public string yz_can_not_up_by_dead;
+    public string yz_can_not_up_by_captain;
+    public string yz_Title;
+    public string normaCamplTitle;
 
     /// <summary>
     /// Draws a number as digit sprites of the digit set nStyle under parent, from the left; the old digits in

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using LitJson;
 using SimpleJson;
+using UnityEngine;
 using Net;
 
 /// <summary>
@@ -32,7 +33,12 @@ public class arenaSys
     /// <summary>
     /// The opponents offered for a challenge.
     /// </summary>
-    public List<arenaRankInfo> list_pkMan = new List<arenaRankInfo>();
+    public List<pkPlayer> list_pkMan = new List<pkPlayer>();
+    /// <summary>
+    /// Where the server's allowing of a challenge is sent, by name.
+    /// </summary>
+    public GameObject QS_PK_OBJ;
+    public string QS_Fun;
 
     public void ask_arena_init()
     {
@@ -59,9 +65,20 @@ public class arenaSys
         netClient.Ins.request("area.arenaHandler.pkList", new JsonObject(), CB_pk_man_list);
     }
 
-    static List<arenaRankInfo> rankList(JsonData list)
+    /// <summary>
+    /// Asks to challenge the player; when the server allows it, QS_Fun is sent to QS_PK_OBJ.
+    /// </summary>
+    public void ask_pk_with_player(int world_uuid)
     {
-        return JsonMapper.ToObject<List<arenaRankInfo>>(list.ToJson());
+        JsonObject msg = new JsonObject();
+        msg["uuid"] = world_uuid;
+        netClient.Ins.request("area.arenaHandler.pk", msg, CB_pk_with_player);
+    }
+
+    void CB_pk_with_player(string data)
+    {
+        if ((int)JsonMapper.ToObject(data)["code"] == 200 && QS_PK_OBJ != null)
+            QS_PK_OBJ.SendMessage(QS_Fun);
     }
 
     /// <summary>
@@ -79,7 +96,7 @@ public class arenaSys
         topRank = (int)a["topRank"];
         continueWinTimes = (int)a["continueWinTimes"];
         NextOpenTime = (int)a["NextOpenTime"];
-        list_playerRank = rankList(a["players"]);
+        list_playerRank = JsonMapper.ToObject<List<arenaRankInfo>>(a["players"].ToJson());
         dailyLog.Ins.WorldTime = (int)d["time"];
         dotaClient.Ins.nColdTime = (int)a["coldTime"];
         dotaClient.Ins.setMe(d["player"]);
@@ -89,7 +106,7 @@ public class arenaSys
 
     void CB_pk_man_list(string data)
     {
-        list_pkMan = rankList(JsonMapper.ToObject(data)["pk"]);
+        list_pkMan = JsonMapper.ToObject<List<pkPlayer>>(JsonMapper.ToObject(data)["pk"].ToJson());
         gameEventCenter.Broadcast(gameEventCenter.PK_LIST_UPDATE);
     }
 }

@@ -61,9 +61,8 @@ public class dotaClient : MonoBehaviour
 
     public void setMe(JsonData p)
     {
-        theMe = new normalRoleBase();
+        theMe = babyPackMgr.hero(p["role"]);
         theMe.NickName = (string)p["NickName"];
-        theMe.prop.quality = (int)p["quality"];
         theMe.coin = (int)p["coin"];
         theMe.diamond = (int)p["diamond"];
         theMe.merit = (int)p["merit"];
@@ -71,6 +70,8 @@ public class dotaClient : MonoBehaviour
         ShopSys.Ins.yk = new yueKa();
         ShopSys.Ins.yk.activeDay = (int)p["yk"];
         itemPackMgr.Ins.setPack(p);
+        babyPackMgr.Ins.setHeroes(p["heroes"]);
+        teamMgr.Ins.setTeams(p["teams"]);
     }
 
     /// <summary>

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The arena's opponent chooser: a row for each opponent the server offered.
+/// The arena's opponent chooser: a row for each opponent the server offered; tapping one opens the arena team
+/// to fight them.
 /// </summary>
 public class lgPKChooseMag : MonoBehaviour
 {
@@ -10,17 +11,26 @@ public class lgPKChooseMag : MonoBehaviour
     public GameObject RolePrefab;
 
     List<GameObject> rows = new List<GameObject>();
+    List<pkPlayer> roleList = new List<pkPlayer>();
+    int chooseId = -1;
+    /// <summary>
+    /// The opponent the server allowed a fight with.
+    /// </summary>
+    public pkPlayer pkTarget;
 
     public void IniPKUI()
     {
         QuitPKUI();
-        foreach (arenaRankInfo man in arenaSys.Ins.list_pkMan)
+        roleList = arenaSys.Ins.list_pkMan;
+        foreach (pkPlayer man in roleList)
         {
             GameObject row = Instantiate(RolePrefab) as GameObject;
+            row.name = "Role" + rows.Count;
             row.transform.parent = RoleList.transform;
             row.GetComponent<PVPRankListItem>().SetRankCount(man.rank);
-            row.GetComponent<PVPRankListItem>().SetPlayerName(man.playerName, man.quality);
-            row.GetComponent<PVPRankListItem>().SetPlayerLevel(man.lvl);
+            row.GetComponent<PVPRankListItem>().SetPlayerName(man.player.NickName, man.player.prop.quality);
+            row.GetComponent<PVPRankListItem>().SetPlayerLevel(man.player.lvl);
+            UIEventListener.Get(row).onClick = OnChoose;
             rows.Add(row);
         }
         RoleList.repositionNow = true;
@@ -34,5 +44,30 @@ public class lgPKChooseMag : MonoBehaviour
             Destroy(row);
         }
         rows.Clear();
+    }
+
+    void OnChoose(GameObject row)
+    {
+        chooseId = rows.IndexOf(row);
+        CampInfoList.Ins.formation = CampInfoList.Formation.kJJC;
+        CampInfoList.Ins.GetCampList();
+        PopInformationWindow.ins.ShowInitCamp();
+        CampGrid.Ins.PKChooseMagObj = this;
+        CampGrid.Ins.PKChooseMagid = chooseId;
+    }
+
+    public List<pkPlayer> GetRoleList()
+    {
+        return roleList;
+    }
+
+    public pkPlayer GetRole()
+    {
+        return chooseId >= 0 && chooseId < roleList.Count ? roleList[chooseId] : null;
+    }
+
+    void CB_PKAllow()
+    {
+        pkTarget = GetRole();
     }
 }

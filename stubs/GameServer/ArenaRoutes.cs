@@ -59,8 +59,22 @@ namespace GameServer
         {
             JsonArray pk = new JsonArray();
             foreach (JsonNode p in (JsonArray)arena["players"])
-                if ((int)p["rank"] < (int)arena["curRank"] && (int)p["rank"] >= (int)arena["curRank"] - 3) pk.Add(p.DeepClone());
+                if ((int)p["rank"] < (int)arena["curRank"] && (int)p["rank"] >= (int)arena["curRank"] - 3)
+                    pk.Add(new JsonObject
+                    {
+                        ["rank"] = (int)p["rank"], ["world_uuid"] = (int)p["world_id"],
+                        ["player"] = new JsonObject { ["NickName"] = (string)p["playerName"], ["lvl"] = (int)p["lvl"], ["prop"] = new JsonObject { ["quality"] = (int)p["quality"] } }
+                    });
             return new JsonObject { ["code"] = 200, ["pk"] = pk };
+        }
+
+        // A challenge takes one try; without one it is refused.
+        JsonNode pk(JsonObject body)
+        {
+            if ((int)arena["curFightTimes"] <= 0) return new JsonObject { ["code"] = 1 };
+            arena["curFightTimes"] = (int)arena["curFightTimes"] - 1;
+            if ((int)arena["curFightTimes"] == 0) arena["coldEnd"] = now + 600;
+            return new JsonObject { ["code"] = 200, ["uuid"] = (int)body["uuid"] };
         }
     }
 }

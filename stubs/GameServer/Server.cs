@@ -37,6 +37,12 @@ namespace GameServer
             routes["area.arenaHandler.resetCold"] = resetCold;
             routes["area.arenaHandler.timeReflash"] = timeReflash;
             routes["area.arenaHandler.pkList"] = pkList;
+            routes["area.arenaHandler.pk"] = pk;
+            routes["area.teamHandler.team"] = teamReply;
+            routes["area.teamHandler.fight"] = teamFight;
+            routes["area.teamHandler.rest"] = teamRest;
+            routes["area.teamHandler.captain"] = teamCaptain;
+            routes["area.shilianHandler.start"] = b => new JsonObject { ["code"] = 200 };
         }
 
         public static Server start()

@@ -33,3 +33,8 @@ public class UISprite : UIWidget
 public class UIAtlas : MonoBehaviour
 {
 }
+
+public class UISlider : MonoBehaviour
+{
+    public float sliderValue = 1f;
+}

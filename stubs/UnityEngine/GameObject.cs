@@ -129,6 +129,7 @@ namespace UnityEngine
         public GameObject gameObject;
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Transform transform { get { return gameObject.transform; } }
+        public Collider collider { get { return gameObject.collider; } }
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
         public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }

@@ -6,6 +6,14 @@ namespace UnityEngine
         public bool isPlaying;
         public int playCount;
 
+        public float time;
+
+        // Moves the effect on by t seconds, as if it had played that long.
+        public void Simulate(float t)
+        {
+            time += t;
+        }
+
         public void Play()
         {
             isPlaying = true;

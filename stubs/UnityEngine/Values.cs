@@ -18,6 +18,7 @@ namespace UnityEngine
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+        public static Vector3 operator *(float f, Vector3 a) { return new Vector3(f * a.x, f * a.y, f * a.z); }
         public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 

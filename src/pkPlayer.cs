@@ -1,0 +1,9 @@
+/// <summary>
+/// An opponent in the arena: their place, their id in the world, and their hero.
+/// </summary>
+public class pkPlayer
+{
+    public int rank;
+    public int world_uuid;
+    public normalRoleBase player;
+}

@@ -1,0 +1,166 @@
+using System.IO;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+public class TeamTests
+{
+    const string camp = "PopWindow/TeamSetting/Camp/";
+    const string grid = "PopWindow/TeamSetting/Heroes/Grid";
+
+    public TeamTests()
+    {
+        arenaSys.Ins.is_init_net = false;
+        YZDataMag.Ins.isFighting = false;
+        Scene.start(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()));
+    }
+
+    static void open(CampInfoList.Formation formation)
+    {
+        CampInfoList.Ins.formation = formation;
+        if (formation == CampInfoList.Formation.kZY) CampInfoList.Ins.GetCampList(1);
+        else CampInfoList.Ins.GetCampList();
+        PopInformationWindow.ins.ShowInitCamp();
+        Scene.frames(1);
+    }
+
+    // The arena team, opened as the player does: from the opponent chooser.
+    static void openArenaTeam()
+    {
+        Scene.command("send Arena OpenUI");
+        Scene.command("click Arena/Main/EnterButton");
+        Scene.command("click Arena/Chooser/Opponents/Role1");
+    }
+
+    static lgHeroCardMag card(int i) { return GameObject.Find(grid).transform.GetChild(i).GetComponent<lgHeroCardMag>(); }
+    static lgHeroCardMag head(int slot) { return GameObject.Find(camp + "Slot" + slot).GetComponentInChildren<lgHeroCardMag>(); }
+    static string notice() { return GameObject.Find("Notice/Dialog/Text").GetComponent<UILabel>().text; }
+    static JsonNode team(int id) { return GameServer.Server.Ins.world["player"]["teams"][id.ToString()]; }
+
+    [Fact]
+    public void OpenListsTheHeroesAndLoadsTheTeam()
+    {
+        openArenaTeam();
+        Assert.Equal(new[] { "Hero", "Knight", "Archer", "Mage" }, new[] { card(0).BabyInfo.prop.Name, card(1).BabyInfo.prop.Name, card(2).BabyInfo.prop.Name, card(3).BabyInfo.prop.Name });
+        Assert.Equal(4, GameObject.Find(grid).transform.childCount);
+        Assert.True(card(1).SelectMark.activeSelf);
+        Assert.True(head(0).isleader);
+        Assert.Equal("Knight", head(1).BabyInfo.prop.Name);
+        Assert.Equal("7500", GameObject.Find(camp + "Power").GetComponent<UILabel>().text);
+
+        CampGrid.Ins.OpenYZCamp(7);
+        Scene.frames(1);
+        Assert.Equal(3, GameObject.Find(grid).transform.childCount);
+        Assert.Equal(0.5f, card(1).HpLine.sliderValue);
+        Assert.True(card(2).DeadMark.activeSelf);
+        Assert.Equal(UIStringMag.inst.yz_Title, GameObject.Find("PopWindow/TeamSetting/Heroes/Title").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void JobTabsFilterTheListUntilReopenedAndCloseHides()
+    {
+        openArenaTeam();
+        Scene.command("click PopWindow/TeamSetting/Heroes/Job1");
+        Assert.Equal(2, GameObject.Find(grid).GetComponentsInChildren<lgHeroCardMag>().Length);
+        Scene.command("click PopWindow/TeamSetting/Heroes/Job0");
+        Assert.Equal("Mage", GameObject.Find(grid).GetComponentInChildren<lgHeroCardMag>().BabyInfo.prop.Name);
+        Scene.command("click PopWindow/TeamSetting/Heroes/Close");
+        Assert.True(GameObject.Find("PopWindow/TeamSetting") == null);
+        open(CampInfoList.Formation.kJJC);
+        Assert.Equal(4, GameObject.Find(grid).GetComponentsInChildren<lgHeroCardMag>().Length);
+    }
+
+    [Fact]
+    public void PuttingAHeroInFliesItToTheSlotAndTheFirstLeads()
+    {
+        open(CampInfoList.Formation.kZY);
+        Scene.command("click " + grid + "/#2");
+        Scene.frames(10);
+        Assert.True(card(2).SelectMark.activeSelf);
+        Assert.Equal(Vector3.zero, head(0).transform.localPosition);
+        Assert.Equal(1, head(0).transform.FindChild("AE_JoinTeam").childCount);
+        Assert.True(head(0).isleader);
+        Assert.Equal(12, (int)team(101)["captain"]);
+        Scene.command("click " + grid + "/#1");
+        Scene.frames(10);
+        Assert.Equal("5250", GameObject.Find(camp + "Power").GetComponent<UILabel>().text);
+        Assert.False(head(1).isleader);
+        Assert.Equal("Knight", head(1).BabyInfo.prop.Name);
+    }
+
+    [Fact]
+    public void TakingTheCaptainOutFreesTheCardAndPassesTheLead()
+    {
+        openArenaTeam();
+        Scene.command("click " + camp + "Slot0/#0");
+        Scene.frames(10);
+        Assert.Null(head(0));
+        Assert.False(card(0).SelectMark.activeSelf);
+        Assert.True(card(0).collider.enabled);
+        Assert.True(head(1).isleader);
+        Assert.Equal(11, (int)team(2)["captain"]);
+        Assert.Equal(1, CampGrid.Ins.count);
+        Assert.Equal("3000", GameObject.Find(camp + "Power").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void CaptainModeNeedsTwoMembersAndMovesTheLead()
+    {
+        open(CampInfoList.Formation.kYZ);
+        Scene.command("click " + camp + "Captain");
+        Assert.Equal(UIStringMag.inst.noRole, notice());
+
+        openArenaTeam();
+        Scene.command("click " + camp + "Captain");
+        Assert.True(GameObject.Find(camp + "Header1").GetComponent<UISprite>().enabled);
+        Assert.False(GameObject.Find(camp + "Header0").GetComponent<UISprite>().enabled);
+        Assert.Equal(UIStringMag.inst.cancelCaption, GameObject.Find(camp + "Captain/Label").GetComponent<UILabel>().text);
+        Scene.command("click " + camp + "Slot1/#0");
+        Assert.True(head(1).isleader);
+        Assert.False(head(0).isleader);
+        Assert.False(GameObject.Find(camp + "Header1").GetComponent<UISprite>().enabled);
+        Assert.Equal(11, (int)team(2)["captain"]);
+    }
+
+    [Fact]
+    public void FightButtonChecksTheTeamThenStartsTheModesFight()
+    {
+        open(CampInfoList.Formation.kYZ);
+        Scene.command("click " + camp + "Fight");
+        Assert.Equal(UIStringMag.inst.yz_can_not_battle, notice());
+        Scene.command("click " + grid + "/#2");
+        Scene.frames(10);
+        Scene.command("click " + camp + "Fight");
+        Assert.Equal(UIStringMag.inst.yz_can_not_up_by_dead, notice());
+
+        openArenaTeam();
+        Scene.command("click " + camp + "Captain");
+        Scene.command("click " + camp + "Fight");
+        Assert.Equal(UIStringMag.inst.yz_can_not_up_by_captain, notice());
+        Scene.command("click " + camp + "Captain");
+        Scene.command("click " + camp + "Fight");
+        Assert.Equal(104, GameObject.Find("Arena/Chooser").GetComponent<lgPKChooseMag>().pkTarget.world_uuid);
+        Assert.Equal(2, (int)GameServer.Server.Ins.world["arena"]["curFightTimes"]);
+
+        open(CampInfoList.Formation.kZY);
+        Scene.command("click " + grid + "/#1");
+        Scene.frames(10);
+        CampGrid.Ins.ExamMagid = 0;
+        Scene.command("click " + camp + "Fight");
+        Assert.True(CampGrid.Ins.Exammag.isEnter);
+
+        open(CampInfoList.Formation.kJDC);
+        Scene.command("click " + grid + "/#1");
+        Scene.frames(10);
+        Scene.command("click " + camp + "Fight");
+        Assert.Equal(0, CampGrid.Ins.mainMag.battleType);
+
+        open(CampInfoList.Formation.kYZ);
+        Scene.command("click " + camp + "Slot0/#0");
+        Scene.frames(10);
+        Scene.command("click " + grid + "/#0");
+        Scene.frames(10);
+        Scene.command("click " + camp + "Fight");
+        Assert.True(YZDataMag.Ins.isFighting);
+    }
+}
