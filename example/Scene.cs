@@ -9,14 +9,57 @@ public static class Scene
 {
     public const float frameTime = 1f / 30f;
 
-    // A fresh start: the engine's objects, the game server's world, the lobby, and the first frame.
+    // A fresh start: the engine's objects, the game server's world, the assets, the lobby, and the first frame.
     public static void start(string dataRoot)
     {
         Application.dataRoot = dataRoot;
         PlayerLoop.Reset();
         GameServer.Server.start();
-        lobby();
+        Application.sceneBuilder = build;
+        assets();
+        Application.LoadLevel("mainScene");
         untilIdle();
+    }
+
+    // The scene of that name, as Unity would load it: the lobby, the loading screen, or a battle map.
+    static void build(string name)
+    {
+        if (Net.netClient.Ins == null) UnityEngine.Object.DontDestroyOnLoad(obj("Net", null).AddComponent<Net.netClient>());
+        if (name == "mainScene") lobby();
+        else if (name == "loadingScene") loading();
+        else obj("Terrain", null).AddComponent<Terrain>();
+    }
+
+    static void loading()
+    {
+        GameObject anchor = obj("LoadingCamera/Camera/Anchor".Split('/'), null);
+        obj("BGPanel/LoadingPlane".Split('/'), anchor).AddComponent<Renderer>();
+        GameObject bar = obj("TiaoPanel/TiaoScroll_Bar".Split('/'), anchor);
+        bar.AddComponent<loadingProcessBar>().bar = bar.AddComponent<UISlider>();
+        label("TishiLabel", null, "");
+    }
+
+    // A path of new objects under parent; the last is returned.
+    static GameObject obj(string[] path, GameObject parent)
+    {
+        foreach (string part in path) parent = obj(part, parent);
+        return parent;
+    }
+
+    // The assets the battle loads by path, under a root that stays: its prefabs and textures, blank as the art is missing.
+    static void assets()
+    {
+        GameObject root = obj("Assets", null, false);
+        UnityEngine.Object.DontDestroyOnLoad(root);
+        obj("camera", root).AddComponent<cameraControl>();
+        obj("GUI/miniMapDir/XD_MiniMap".Split('/'), root).AddComponent<Renderer>();
+        obj("roleDir", root);
+        obj("BattleGui", root);
+        foreach (string prefab in new[] { "camera", "GUI", "roleDir", "BattleGui" })
+            Resources.register("UI/" + prefab, root.transform.FindChild(prefab).gameObject);
+        Resources.register("tex/sceneLoad/Loading00", new Texture { name = "Loading00" });
+        foreach (mapBaseInfo map in mapDB.Ins.list_maps)
+            Resources.register("tex/sceneLoad/" + map.sceneName + "_mini", new Texture { name = map.sceneName + "_mini" });
     }
 
     // Prefabs are not part of the scene: they wait, inactive, under this root.
@@ -40,8 +83,8 @@ public static class Scene
     static void lobby()
     {
         prefabs = obj("Prefabs", null, false);
-        UnityEngine.Object.DontDestroyOnLoad(obj("Net", null).AddComponent<Net.netClient>());
         GameObject main = obj("MainGameLogic", null);
+        main.AddComponent<xdBattleSceneLeader>();
         main.AddComponent<SoundMag>();
         main.AddComponent<dotaClient>();
         main.AddComponent<lgPushNotice>();

@@ -14,13 +14,17 @@ public class YZDataMag
         }
     }
 
-    public bool isFighting = false;
+    /// <summary>
+    /// The map of the expedition's next fight.
+    /// </summary>
+    public int mapId = 2;
 
     /// <summary>
     /// Starts the expedition's next fight.
     /// </summary>
     public void tiaozhan()
     {
-        isFighting = true;
+        xdBattleSceneLeader.inst.SetDuType((int)DUType_.Yuanzheng);
+        xdBattleSceneLeader.inst.loadBattleScene(mapDB.Ins.getMap(mapId));
     }
 }

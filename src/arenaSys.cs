@@ -104,9 +104,22 @@ public class arenaSys
         gameEventCenter.Broadcast(gameEventCenter.ARENA_INIT);
     }
 
+    // Each opponent with their hero and their team, as roles of the role table.
     void CB_pk_man_list(string data)
     {
-        list_pkMan = JsonMapper.ToObject<List<pkPlayer>>(JsonMapper.ToObject(data)["pk"].ToJson());
+        JsonData pk = JsonMapper.ToObject(data)["pk"];
+        list_pkMan = new List<pkPlayer>();
+        for (int i = 0; i < pk.Count; i++)
+        {
+            pkPlayer man = new pkPlayer();
+            man.rank = (int)pk[i]["rank"];
+            man.world_uuid = (int)pk[i]["world_uuid"];
+            man.player = helpFunction.createRole_and_createSkills((int)pk[i]["roleId"], 0, (int)pk[i]["lvl"]);
+            man.player.NickName = (string)pk[i]["NickName"];
+            for (int j = 0; j < pk[i]["team"].Count; j++)
+                man.list_team.Add(helpFunction.createRole_and_createSkills((int)pk[i]["team"][j]["id"], 0, (int)pk[i]["team"][j]["lvl"]));
+            list_pkMan.Add(man);
+        }
         gameEventCenter.Broadcast(gameEventCenter.PK_LIST_UPDATE);
     }
 }

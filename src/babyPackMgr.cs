@@ -28,7 +28,8 @@ public class babyPackMgr
 
     public static normalRoleBase hero(JsonData h)
     {
-        normalRoleBase role = helpFunction.createRole((int)h["id"], 0, (int)h["lvl"], (int)h["star"]);
+        normalRoleBase role = helpFunction.createRole_and_createSkills((int)h["id"], 0, (int)h["lvl"]);
+        role.star = (int)h["star"];
         role.uuid = (int)h["uuid"];
         role.is_call = (bool)h["is_call"];
         role.yz_blood = (int)h["yz_blood"];

@@ -75,6 +75,14 @@ public class dotaClient : MonoBehaviour
     }
 
     /// <summary>
+    /// Back from a battle: the player's data is asked for again, as the battle may have changed it.
+    /// </summary>
+    public void clientReturnFromGame()
+    {
+        ask_player_data();
+    }
+
+    /// <summary>
     /// Back to the start of the game: what the session kept is dropped and the player's data asked for again.
     /// </summary>
     public void re_login_game(bool relogin)

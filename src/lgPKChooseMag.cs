@@ -14,9 +14,9 @@ public class lgPKChooseMag : MonoBehaviour
     List<pkPlayer> roleList = new List<pkPlayer>();
     int chooseId = -1;
     /// <summary>
-    /// The opponent the server allowed a fight with.
+    /// The map of the arena's fights.
     /// </summary>
-    public pkPlayer pkTarget;
+    public int mapId = 3;
 
     public void IniPKUI()
     {
@@ -66,8 +66,14 @@ public class lgPKChooseMag : MonoBehaviour
         return chooseId >= 0 && chooseId < roleList.Count ? roleList[chooseId] : null;
     }
 
+    /// <summary>
+    /// The server allows the fight: the battle against the chosen opponent's team loads.
+    /// </summary>
     void CB_PKAllow()
     {
-        pkTarget = GetRole();
+        xdBattleSceneLeader leader = xdBattleSceneLeader.inst;
+        leader.SetPKRole(GetRole());
+        leader.SetDuType((int)DUType_.PK);
+        leader.loadBattleScene(mapDB.Ins.getMap(mapId));
     }
 }

@@ -9,13 +9,16 @@ public class lgUIExamMag : MonoBehaviour
     public List<shilianCfg> list_shiliancfg = new List<shilianCfg>();
     public int shiliantype;
     public int mapId;
-    public bool isEnter = false;
 
     /// <summary>
-    /// The server lets the trial start.
+    /// The server lets the trial start: its battle loads.
     /// </summary>
     void CB_JinRuTiaozhan()
     {
-        isEnter = true;
+        xdBattleSceneLeader leader = xdBattleSceneLeader.inst;
+        leader.Setshiliantype(shiliantype);
+        leader.SetZYType(CampInfoList.Ins.ZY_id);
+        leader.SetDuType((int)DUType_.Shilian);
+        leader.loadBattleScene(mapDB.Ins.getMap(mapId));
     }
 }

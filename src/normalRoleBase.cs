@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 public class normalRoleBase
 {
     /// <summary>
@@ -5,6 +7,11 @@ public class normalRoleBase
     /// </summary>
     public int uuid;
     public string NickName;
+    public string nickName
+    {
+        get { return NickName; }
+        set { NickName = value; }
+    }
     public roleBaseData prop = new roleBaseData();
     public int lvl;
     public int star;
@@ -18,10 +25,17 @@ public class normalRoleBase
     public int diamond;
     public int merit;
     public int vip;
+    public List<skillData> list_skill = new List<skillData>();
+    /// <summary>
+    /// What the role wears, by slot; slot 1 is the weapon.
+    /// </summary>
+    public List<equipBase> list_equip = new List<equipBase>(new equipBase[6]);
 
     public normalRoleBase copy()
     {
-        return (normalRoleBase)MemberwiseClone();
+        normalRoleBase role = (normalRoleBase)MemberwiseClone();
+        role.list_skill = new List<skillData>(list_skill);
+        return role;
     }
 
     public int getFight()

@@ -730,8 +730,8 @@ public class xdBattleSceneLeader : MonoBehaviour
             bkTexMini = (Texture)Resources.Load (finalBkTexMini);
                 
 			Debug.Log("null texMinmap at " + finalBkTexMini);
-            // The texture load is retried up to 10 times, one second apart; after that
-            // re_login_game is called and scene setup goes on with bkTexMini still null.
+            // The texture load is retried up to 10 times, one second apart; after that the retries
+            // end, re_login_game is called and scene setup goes on once with bkTexMini still null.
             if (bkTexMini == null) {
 				if(excWaitReloadCount < 10)
 				{	
@@ -741,7 +741,10 @@ public class xdBattleSceneLeader : MonoBehaviour
 					return;
 				}
 				else
+				{
+					loadState = 0;
                 	dotaClient.Ins.re_login_game(true);
+				}
 
             }else{
 				loadState = 0;

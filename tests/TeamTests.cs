@@ -11,7 +11,6 @@ public class TeamTests
     public TeamTests()
     {
         arenaSys.Ins.is_init_net = false;
-        YZDataMag.Ins.isFighting = false;
         Scene.start(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()));
     }
 
@@ -122,6 +121,14 @@ public class TeamTests
         Assert.Equal(11, (int)team(2)["captain"]);
     }
 
+    // The fight begins: the battle of that kind loads behind the loading screen.
+    static void loadsBattle(DUType_ type)
+    {
+        Assert.Equal(type, xdBattleSceneLeader.inst.NowDuType);
+        Assert.Equal("loadingScene", Application.loadedLevelName);
+        Scene.start(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()));
+    }
+
     [Fact]
     public void FightButtonChecksTheTeamThenStartsTheModesFight()
     {
@@ -139,28 +146,28 @@ public class TeamTests
         Assert.Equal(UIStringMag.inst.yz_can_not_up_by_captain, notice());
         Scene.command("click " + camp + "Captain");
         Scene.command("click " + camp + "Fight");
-        Assert.Equal(104, GameObject.Find("Arena/Chooser").GetComponent<lgPKChooseMag>().pkTarget.world_uuid);
+        Assert.Equal(104, xdBattleSceneLeader.inst.thisPKRole.world_uuid);
         Assert.Equal(2, (int)GameServer.Server.Ins.world["arena"]["curFightTimes"]);
+        loadsBattle(DUType_.PK);
 
         open(CampInfoList.Formation.kZY);
         Scene.command("click " + grid + "/#1");
         Scene.frames(10);
         CampGrid.Ins.ExamMagid = 0;
         Scene.command("click " + camp + "Fight");
-        Assert.True(CampGrid.Ins.Exammag.isEnter);
+        Assert.Equal(1, xdBattleSceneLeader.inst.ZY_Type);
+        loadsBattle(DUType_.Shilian);
 
         open(CampInfoList.Formation.kJDC);
         Scene.command("click " + grid + "/#1");
         Scene.frames(10);
         Scene.command("click " + camp + "Fight");
-        Assert.Equal(0, CampGrid.Ins.mainMag.battleType);
+        loadsBattle(DUType_.Normal);
 
         open(CampInfoList.Formation.kYZ);
-        Scene.command("click " + camp + "Slot0/#0");
-        Scene.frames(10);
         Scene.command("click " + grid + "/#0");
         Scene.frames(10);
         Scene.command("click " + camp + "Fight");
-        Assert.True(YZDataMag.Ins.isFighting);
+        loadsBattle(DUType_.Yuanzheng);
     }
 }

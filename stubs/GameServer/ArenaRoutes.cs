@@ -62,8 +62,8 @@ namespace GameServer
                 if ((int)p["rank"] < (int)arena["curRank"] && (int)p["rank"] >= (int)arena["curRank"] - 3)
                     pk.Add(new JsonObject
                     {
-                        ["rank"] = (int)p["rank"], ["world_uuid"] = (int)p["world_id"],
-                        ["player"] = new JsonObject { ["NickName"] = (string)p["playerName"], ["lvl"] = (int)p["lvl"], ["prop"] = new JsonObject { ["quality"] = (int)p["quality"] } }
+                        ["rank"] = (int)p["rank"], ["world_uuid"] = (int)p["world_id"], ["NickName"] = (string)p["playerName"],
+                        ["roleId"] = (int)p["roleId"], ["lvl"] = (int)p["lvl"], ["team"] = p["team"].DeepClone()
                     });
             return new JsonObject { ["code"] = 200, ["pk"] = pk };
         }

@@ -42,6 +42,7 @@ namespace GameServer
             routes["area.teamHandler.fight"] = teamFight;
             routes["area.teamHandler.rest"] = teamRest;
             routes["area.teamHandler.captain"] = teamCaptain;
+            routes["area.judgeHandler.report"] = b => { world["reports"] = ((int?)world["reports"] ?? 0) + 1; return new JsonObject { ["code"] = 200 }; };
             routes["area.shilianHandler.start"] = b => new JsonObject { ["code"] = 200 };
         }
 

@@ -17,6 +17,27 @@ namespace UnityEngine
         // The host may point the player's folders elsewhere (a test does, to start clean).
         public static string dataRoot = Path.Combine(Path.GetTempPath(), "game-host");
 
+        // The host's scene code: builds the named scene (stand-in only).
+        public static Action<string> sceneBuilder;
+        public static string loadedLevelName = "";
+
+        // The objects of the old scene go, those kept by DontDestroyOnLoad stay, and the new scene is built.
+        public static void LoadLevel(string name)
+        {
+            foreach (GameObject go in GameObject.all.ToArray())
+                if (go.transform.parent == null && !go.keepOnLoad) PlayerLoop.destroyNow(go);
+            loadedLevelName = name;
+            if (sceneBuilder != null) sceneBuilder(name);
+        }
+
+        // Loads over the next frames; it holds at 0.9 until allowSceneActivation.
+        public static AsyncOperation LoadLevelAsync(string name)
+        {
+            AsyncOperation op = new AsyncOperation { level = name };
+            PlayerLoop.loading.Add(op);
+            return op;
+        }
+
         public static void OpenURL(string url)
         {
             lastURL = url;

@@ -50,9 +50,11 @@ namespace UnityEngine
                 if (child.gameObject.activeSelf_) child.gameObject.activeChanged(active);
         }
 
-        public T AddComponent<T>() where T : Component
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+        public Component AddComponent(Type type)
         {
-            T c = (T)Activator.CreateInstance(typeof(T), true);
+            Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
             MonoBehaviour mb = c as MonoBehaviour;
@@ -120,6 +122,7 @@ namespace UnityEngine
         }
 
         public GameObject gameObject { get { return this; } }
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
     }
@@ -158,6 +161,14 @@ namespace UnityEngine
         internal bool started, awoken;
         internal void resetLife() { started = awoken = false; }
         public static void print(object message) { Debug.Log(message); }
+
+        // Runs to the first yield at once; the player loop resumes it each frame.
+        public Coroutine StartCoroutine(System.Collections.IEnumerator routine)
+        {
+            Coroutine co = new Coroutine { owner = this, routine = routine };
+            if (PlayerLoop.step(co)) PlayerLoop.coroutines.Add(co);
+            return co;
+        }
     }
 
     public class Transform : Component

@@ -108,20 +108,27 @@ namespace UnityEngine
         }
         public static void DestroyObject(Object obj) { Destroy(obj); }
         public static void DestroyImmediate(Object obj) { PlayerLoop.destroyNow(obj); }
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { PlayerLoop.destroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             Component c = obj as Component;
             (c != null ? c.gameObject : obj).keepOnLoad = true;
         }
 
+        // The active objects of the type, in an array of that type.
         public static Object[] FindObjectsOfType(Type type)
         {
             var found = new List<Object>();
             foreach (GameObject go in GameObject.all.ToArray())
                 if (go.activeInHierarchy)
-                    foreach (Component c in go.components)
+                {
+                    if (type == typeof(GameObject)) found.Add(go);
+                    else foreach (Component c in go.components)
                         if (type.IsInstanceOfType(c)) found.Add(c);
-            return found.ToArray();
+                }
+            Array typed = Array.CreateInstance(type, found.Count);
+            for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
+            return (Object[])typed;
         }
     }
 

@@ -10,6 +10,8 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal static readonly List<AsyncOperation> loading = new List<AsyncOperation>();
 
         // One frame: Start once for each new enabled component, Update, then the destroys that are due.
         public static void Frame(float deltaTime)
@@ -22,6 +24,19 @@ namespace UnityEngine
                 if (live(mb) && mb.awoken && !mb.started) { mb.started = true; call(mb, "Start"); }
             foreach (MonoBehaviour mb in now)
                 if (live(mb) && mb.started) call(mb, "Update");
+            foreach (AsyncOperation op in loading.ToArray())
+            {
+                if (op.progress < 0.9f) op.progress = Math.Min(0.9f, op.progress + 0.3f);
+                else if (op.allowSceneActivation)
+                {
+                    loading.Remove(op);
+                    Application.LoadLevel(op.level);
+                    op.progress = 1;
+                    op.isDone = true;
+                }
+            }
+            foreach (Coroutine co in coroutines.ToArray())
+                if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy || !step(co)) coroutines.Remove(co);
             foreach (var pair in toDestroy.ToArray())
                 if (pair.Value <= Time.time) { toDestroy.Remove(pair); destroyNow(pair.Key); }
         }
@@ -39,6 +54,8 @@ namespace UnityEngine
             foreach (GameObject go in GameObject.all.ToArray()) destroyNow(go);
             behaviours.Clear();
             toDestroy.Clear();
+            coroutines.Clear();
+            loading.Clear();
             Time.time = 0;
             Time.frameCount = 0;
             PlayerPrefs.unload();
@@ -61,6 +78,14 @@ namespace UnityEngine
             mb.awoken = true;
             call(mb, "Awake");
             if (live(mb)) call(mb, "OnEnable");
+        }
+
+        // One step of a coroutine, unless it waits on a load that is not done; false when it has ended.
+        internal static bool step(Coroutine co)
+        {
+            AsyncOperation wait = co.routine.Current as AsyncOperation;
+            if (wait != null && !wait.isDone) return true;
+            return co.routine.MoveNext();
         }
 
         internal static void destroyLater(Object obj, float at)

@@ -26,6 +26,8 @@ namespace UnityEngine
     {
         public static float Clamp01(float value) { return value < 0 ? 0 : value > 1 ? 1 : value; }
         public static float Max(float a, float b) { return a > b ? a : b; }
+        public static float Min(float a, float b) { return a < b ? a : b; }
+        public static float Abs(float f) { return f < 0 ? -f : f; }
         public static int CeilToInt(float f) { return (int)System.Math.Ceiling(f); }
     }
 

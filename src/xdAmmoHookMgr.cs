@@ -1,0 +1,6 @@
+/// <summary>
+/// The hooks thrown in a battle.
+/// </summary>
+public class xdAmmoHookMgr : sceneModule<xdAmmoHookMgr>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The battle's projectiles.
+/// </summary>
+public class xdAmmoMgr : sceneModule<xdAmmoMgr>
+{
+}

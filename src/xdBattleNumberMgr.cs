@@ -1,0 +1,6 @@
+/// <summary>
+/// The numbers that rise over hit roles.
+/// </summary>
+public class xdBattleNumberMgr : sceneModule<xdBattleNumberMgr>
+{
+}

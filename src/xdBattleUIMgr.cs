@@ -1,0 +1,6 @@
+/// <summary>
+/// The battle's interface.
+/// </summary>
+public class xdBattleUIMgr : sceneModule<xdBattleUIMgr>
+{
+}

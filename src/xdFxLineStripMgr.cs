@@ -1,0 +1,6 @@
+/// <summary>
+/// The line effects between roles.
+/// </summary>
+public class xdFxLineStripMgr : sceneModule<xdFxLineStripMgr>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The battle's effects.
+/// </summary>
+public class xdFxManager : sceneModule<xdFxManager>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A cell of the battle map.
+/// </summary>
+public class xdGrid
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The skills made during a battle.
+/// </summary>
+public class xdSkillBuilder : sceneModule<xdSkillBuilder>
+{
+}
