@@ -57,6 +57,13 @@ public static class Scene
         obj("BattleGui", root);
         foreach (string prefab in new[] { "camera", "GUI", "roleDir", "BattleGui" })
             Resources.register("UI/" + prefab, root.transform.FindChild(prefab).gameObject);
+        GameObject orb = obj("healOrb", root);
+        xdDropItemLogic drop = orb.AddComponent<xdDropItemLogic>();
+        drop.itemFx = obj("fx_orb", root);
+        drop.getItemFx = obj("fx_orb_taken", root);
+        drop.skillId = 4;
+        drop.dropUpSkillName = "xdSkillShengguangshu";
+        Resources.register("role/dropItem/healOrb", orb);
         Resources.register("tex/sceneLoad/Loading00", new Texture { name = "Loading00" });
         foreach (mapBaseInfo map in mapDB.Ins.list_maps)
             Resources.register("tex/sceneLoad/" + map.sceneName + "_mini", new Texture { name = map.sceneName + "_mini" });

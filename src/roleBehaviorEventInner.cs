@@ -242,7 +242,7 @@ public class roleBehaviorEventInner
             dInfo.damage = damageFunc(attack, def, ptra, attackManLv);
 
             //暴击伤害计算
-            float critHitP = (recvProp == null)?mProp.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpAttackDblHitPre):recvProp.propList[9];
+            float critHitP = (recvProp == null)?mProp.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpAttackDblHitPre):recvProp.propList[(int)xdRolePropSpc.enuXdRoleProp.rpAttackDblHitPre];
             if (Random.Range(0f, 1f) > critHitP)
             {
                 dInfo.type = xdRolePropSpc.xdDamageTyp.normal;
@@ -308,7 +308,7 @@ public class roleBehaviorEventInner
             float ptra = (recvProp == null)?mProp.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpMagicDefenseSpPre):recvProp.propList[10];
             dInfo.damage = damageFunc(attack, def, ptra, attackManLv);
             //暴击伤害计算
-            float critHitP = (recvProp == null)?mProp.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpAttackDblHitPre):recvProp.propList[10];
+            float critHitP = (recvProp == null)?mProp.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpAttackDblHitPre):recvProp.propList[(int)xdRolePropSpc.enuXdRoleProp.rpAttackDblHitPre];
             if (Random.Range(0f, 1f) > critHitP)
             {
                 dInfo.type = xdRolePropSpc.xdDamageTyp.magic;
@@ -371,7 +371,7 @@ public class roleBehaviorEventInner
             dInfo.damage = damageRealFunc(attack,0);
 
             //暴击伤害计算
-            float critHitP = (recvProp == null)?mProp.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpAttackDblHitPre):recvProp.propList[10];
+            float critHitP = (recvProp == null)?mProp.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpAttackDblHitPre):recvProp.propList[(int)xdRolePropSpc.enuXdRoleProp.rpAttackDblHitPre];
             if (Random.Range(0f, 1f) > critHitP)
             {
                 dInfo.type = xdRolePropSpc.xdDamageTyp.real;
@@ -440,8 +440,7 @@ public class roleBehaviorEventInner
         float defs = hitLgObj.propIO.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpDefense);
         //穿透值
         float ptra = (recvProp == null)?mProp.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpDefenseSpPre):recvProp.propList[9];
-        // Real defence is read from this role's own props, not from the target's.
-        float realDef = mProp.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpRealDefensePre);
+        float realDef = hitLgObj.propIO.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpRealDefensePre);
 
         // Defence and penetration are applied first, then the real-defence percentage scales the
         // result. Each step floors at 1.
@@ -467,7 +466,7 @@ public class roleBehaviorEventInner
         float defs = hitLgObj.propIO.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpMagicDefense);//法术防御
         //穿透值
         float ptra = (recvProp == null)?mProp.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpMagicDefenseSpPre):recvProp.propList[10];
-        float realDef = mProp.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpRealDefensePre);
+        float realDef = hitLgObj.propIO.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpRealDefensePre);
 
         dInfo.damage=damageRealFunc(damageFunc(AttackValue, defs, ptra, MagicManLv),realDef);
         dInfo.type = xdRolePropSpc.xdDamageTyp.magic;

@@ -13,4 +13,9 @@ public class skillData
     public int spType;
     public int quality;
     public int lvl;
+
+    public skillData copy()
+    {
+        return (skillData)MemberwiseClone();
+    }
 }

@@ -16,9 +16,22 @@ public class xdBaseRoleLogic : MonoBehaviour
 
     public delegate void funcByHealthChg(xdBaseRoleLogic lg);
     public List<funcByHealthChg> nXzFuncByHealthChgList = new List<funcByHealthChg>();
+    /// <summary>
+    /// Told before a death, each may block it: it returns whether the role still dies.
+    /// </summary>
+    public delegate bool funcByPrevDead(xdBaseRoleLogic whoDead, bool nowBesureDead);
+    public List<funcByPrevDead> nXzFuncByPrevDeadList = new List<funcByPrevDead>();
+    /// <summary>
+    /// Told after a death: liveOrDead is false when a pre-death listener blocked it.
+    /// </summary>
+    public delegate void funcByDead(xdBaseRoleLogic whoDead, bool liveOrDead);
+    public List<funcByDead> nXzFuncByDeadList = new List<funcByDead>();
 
     public xdRolePropIOPut propIO = new xdRolePropIOPut();
-    public footManLogic footMan;
+    /// <summary>
+    /// The role's foot: where it stands.
+    /// </summary>
+    public GameObject footMan;
     public List<string> moduleTransNameList = new List<string>();
     public string moduleName = string.Empty;
     public int mInstId;
@@ -49,16 +62,18 @@ public class xdBaseRoleLogic : MonoBehaviour
     public float attackSpeed;
     public float alertAttack;
     bool mDead = false;
-    xdMapZoneSpc.zoneObjectTyp zone = new xdMapZoneSpc.zoneObjectTyp();
+    float attackAge = 0f;
+    public xdBaseRoleLogic mTargetLg;
+    public xdMapZoneSpc.zoneObjectTyp selfInZone = new xdMapZoneSpc.zoneObjectTyp();
 
     void Awake()
     {
         propIO.mLg = this;
-        GameObject foot = new GameObject("footMan");
-        foot.transform.parent = transform;
-        footMan = foot.AddComponent<footManLogic>();
-        zone.obj = transform.parent != null ? transform.parent.gameObject : gameObject;
-        zone.ftLg = this;
+        footMan = new GameObject("footMan");
+        footMan.transform.parent = transform;
+        footMan.AddComponent<footManLogic>();
+        selfInZone.obj = transform.parent != null ? transform.parent.gameObject : gameObject;
+        selfInZone.ftLg = this;
     }
 
     void OnDestroy()
@@ -66,8 +81,8 @@ public class xdBaseRoleLogic : MonoBehaviour
         propIO.OnDestroy();
         if (sceneZoneManager.Inst)
         {
-            sceneZoneManager.Inst.zoneRBObjList.Remove(zone);
-            sceneZoneManager.Inst.recycleObjList.Remove(zone);
+            sceneZoneManager.Inst.zoneRBObjList.Remove(selfInZone);
+            sceneZoneManager.Inst.recycleObjList.Remove(selfInZone);
         }
     }
 
@@ -113,13 +128,13 @@ public class xdBaseRoleLogic : MonoBehaviour
         useWeaponName = weaponName;
         FootManScale = footScale;
         footMan.transform.localScale = new Vector3(footScale, footScale, footScale);
-        if (!sceneZoneManager.inst.zoneRBObjList.Contains(zone))
-            sceneZoneManager.inst.zoneRBObjList.Add(zone);
+        if (!sceneZoneManager.inst.zoneRBObjList.Contains(selfInZone))
+            sceneZoneManager.inst.zoneRBObjList.Add(selfInZone);
     }
 
     public void setRoleScale(float scale)
     {
-        zone.obj.transform.localScale = new Vector3(scale, scale, scale);
+        selfInZone.obj.transform.localScale = new Vector3(scale, scale, scale);
     }
 
     public void setRoleToPlayer()
@@ -173,10 +188,10 @@ public class xdBaseRoleLogic : MonoBehaviour
     {
         mDead = true;
         mRecycleFlag = true;
-        zone.obj.SetActive(false);
-        sceneZoneManager.inst.zoneRBObjList.Remove(zone);
-        if (!sceneZoneManager.inst.recycleObjList.Contains(zone))
-            sceneZoneManager.inst.recycleObjList.Add(zone);
+        selfInZone.obj.SetActive(false);
+        sceneZoneManager.inst.zoneRBObjList.Remove(selfInZone);
+        if (!sceneZoneManager.inst.recycleObjList.Contains(selfInZone))
+            sceneZoneManager.inst.recycleObjList.Add(selfInZone);
     }
 
     /// <summary>
@@ -187,21 +202,21 @@ public class xdBaseRoleLogic : MonoBehaviour
         mDead = false;
         mRecycleFlag = false;
         newCreateFlag = false;
-        zone.obj.SetActive(true);
-        sceneZoneManager.inst.recycleObjList.Remove(zone);
-        if (!sceneZoneManager.inst.zoneRBObjList.Contains(zone))
-            sceneZoneManager.inst.zoneRBObjList.Add(zone);
+        selfInZone.obj.SetActive(true);
+        sceneZoneManager.inst.recycleObjList.Remove(selfInZone);
+        if (!sceneZoneManager.inst.zoneRBObjList.Contains(selfInZone))
+            sceneZoneManager.inst.zoneRBObjList.Add(selfInZone);
         propIO.setAgeProp(xdRolePropSpc.enuXdRoleProp.rpHealth, propIO.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpHealth));
     }
 
     public void putRoleInMap(Vector3 pos)
     {
-        zone.obj.transform.position = pos;
+        selfInZone.obj.transform.position = pos;
     }
 
     public void setFootManModuleActive(bool active)
     {
-        footMan.gameObject.SetActive(active);
+        footMan.SetActive(active);
     }
 
     public bool isRoleDead()
@@ -219,7 +234,7 @@ public class xdBaseRoleLogic : MonoBehaviour
     /// </summary>
     public xdRolePropSpc.enuXdCampState checkTargetRelative(xdBaseRoleLogic other)
     {
-        if (mRoleCamp == null || other.mRoleCamp == null)
+        if (!other || mRoleCamp == null || other.mRoleCamp == null)
             return xdRolePropSpc.enuXdCampState.none;
         if (mRoleCamp.campId == other.mRoleCamp.campId)
             return xdRolePropSpc.enuXdCampState.alliance;
@@ -227,6 +242,89 @@ public class xdBaseRoleLogic : MonoBehaviour
             if (rel.campId == other.mRoleCamp.campId)
                 return rel.state;
         return xdRolePropSpc.enuXdCampState.none;
+    }
+
+    /// <summary>
+    /// A hit: damage takes health, healing gives it back up to the most; at no health the role dies.
+    /// </summary>
+    public void notifyHitMe(xdRolePropSpc.xdDamageInfo di, xdBaseRoleLogic from, bool sure)
+    {
+        if (isRoleDead())
+            return;
+        float hp = propIO.getAgeProp(xdRolePropSpc.enuXdRoleProp.rpHealth);
+        if (di.type == xdRolePropSpc.xdDamageTyp.recovery)
+            hp = Mathf.Min(propIO.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpHealth), hp + di.damage);
+        else
+            hp = Mathf.Max(0, hp - di.damage);
+        propIO.setAgeProp(xdRolePropSpc.enuXdRoleProp.rpHealth, hp);
+        if (hp <= 0)
+            notifyDeath();
+    }
+
+    /// <summary>
+    /// The pre-death listeners may block the death; the death listeners hear either way. A real death sends the
+    /// body to the recycle list.
+    /// </summary>
+    public void notifyDeath()
+    {
+        bool sure = true;
+        foreach (funcByPrevDead f in nXzFuncByPrevDeadList.ToArray())
+            if (f != null)
+                sure = f(this, sure);
+        foreach (funcByDead f in nXzFuncByDeadList.ToArray())
+            if (f != null)
+                f(this, sure);
+        if (sure)
+            cycleSelfDirect();
+    }
+
+    // A live fighter takes the nearest live enemy, walks to it until in attack view, then hits it once each
+    // attack delay.
+    void Update()
+    {
+        if (!orgAttack || !liveRole || mRecycleFlag || isRoleDead() || pauseGameMgr.isPause)
+            return;
+        if (!mTargetLg || mTargetLg.isRoleDead() || mTargetLg.mRecycleFlag)
+            mTargetLg = nearestEnemy();
+        if (!mTargetLg)
+            return;
+        Vector3 me = selfInZone.obj.transform.position;
+        Vector3 to = mTargetLg.selfInZone.obj.transform.position - me;
+        to.y = 0;
+        float dist = Mathf.Sqrt(to.x * to.x + to.z * to.z);
+        float view = propIO.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpAttackView);
+        if (dist > view)
+        {
+            float step = Mathf.Min(walkSpeed * Time.deltaTime, dist - view);
+            putRoleInMap(me + (step / dist) * to);
+            return;
+        }
+        attackAge += Time.deltaTime;
+        if (attackAge < propIO.getFinalProp(xdRolePropSpc.enuXdRoleProp.rpAttackCDTime))
+            return;
+        attackAge = 0;
+        mTargetLg.notifyHitMe(GetComponent<roleBehaviorEvent>().inner.getDamage(mTargetLg, null), this, true);
+    }
+
+    xdBaseRoleLogic nearestEnemy()
+    {
+        xdBaseRoleLogic best = null;
+        float bestDist = float.MaxValue;
+        foreach (xdMapZoneSpc.zoneObjectTyp zo in sceneZoneManager.inst.zoneRBObjList)
+        {
+            xdBaseRoleLogic lg = zo.ftLg;
+            if (!lg || lg.isRoleDead() || lg.mRecycleFlag || lg.isRealBuild()
+                || checkTargetRelative(lg) != xdRolePropSpc.enuXdCampState.against)
+                continue;
+            Vector3 d = zo.obj.transform.position - selfInZone.obj.transform.position;
+            float dist = d.x * d.x + d.z * d.z;
+            if (dist < bestDist)
+            {
+                bestDist = dist;
+                best = lg;
+            }
+        }
+        return best;
     }
 
     public void setActionOrgAttack()

@@ -15,10 +15,37 @@ public class xdMapZoneSpc
     }
 
     /// <summary>
-    /// An effect placed in the battle.
+    /// An effect placed in the battle. Effects are art, which is missing: an effect is a placeholder object,
+    /// placed and closed.
     /// </summary>
     public class xdFx
     {
         public GameObject obj;
+        /// <summary>
+        /// How many times it plays; -1 until it is closed.
+        /// </summary>
+        public int loopPlay = 1;
+
+        public static xdFx applyFx(string fxName, Transform parent, xdBaseRoleLogic owner, Vector3 pos, Vector3 scale, Quaternion rot, bool worldPos, int playCount = 1)
+        {
+            xdFx fx = new xdFx();
+            fx.obj = new GameObject(fxName);
+            fx.obj.transform.parent = parent;
+            fx.obj.transform.position = pos;
+            fx.obj.transform.localScale = scale;
+            fx.obj.transform.localRotation = rot;
+            fx.loopPlay = playCount;
+            return fx;
+        }
+
+        public void setLoopPlay(int count)
+        {
+            loopPlay = count;
+        }
+
+        public void closeFxInner()
+        {
+            Object.Destroy(obj);
+        }
     }
 }

@@ -20,7 +20,7 @@ public class BattleSceneTests
         Scene.command("click PopWindow/TeamSetting/Camp/Fight");
         Assert.Equal("loadingScene", Application.loadedLevelName);
         Assert.NotEqual("", GameObject.Find("TishiLabel").GetComponent<UILabel>().text);
-        Scene.frames(120);
+        for (int i = 0; i < 300 && GameObject.Find("roleDir") == null; i++) Scene.frames(1);
     }
 
     static xdBaseRoleLogic role(int i)
@@ -130,7 +130,8 @@ public class BattleSceneTests
     {
         Resources.register("tex/sceneLoad/Map_PK_mini", null);
         enterArenaBattle();
-        Scene.frames(400);
+        for (int i = 0; i < 400 && GameObject.Find("roleDir") == null; i++) Scene.frames(1);
+        Scene.frames(30);
         int cameras = System.Array.FindAll((GameObject[])Object.FindObjectsOfType(typeof(GameObject)), g => g.name == "camera").Length;
         Assert.Equal(1, cameras);
         Assert.Equal(4, GameObject.Find("roleDir").transform.childCount);

@@ -28,6 +28,7 @@ namespace UnityEngine
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static float Abs(float f) { return f < 0 ? -f : f; }
+        public static float Sqrt(float f) { return (float)System.Math.Sqrt(f); }
         public static int CeilToInt(float f) { return (int)System.Math.Ceiling(f); }
     }
 
