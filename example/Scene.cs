@@ -64,6 +64,16 @@ public static class Scene
         drop.skillId = 4;
         drop.dropUpSkillName = "xdSkillShengguangshu";
         Resources.register("role/dropItem/healOrb", orb);
+        // Each skill's prefab: its component, with its effects left blank; a projectile skill's ammo a placeholder.
+        foreach (skillData skill in skillDB.Ins.list_skills)
+        {
+            if (Resources.Load("skillSetting/" + skill.className) != null) continue;
+            GameObject prefab = obj(skill.className, root);
+            Component component = prefab.AddComponent(typeof(xdSkillBase).Assembly.GetType(skill.className));
+            System.Reflection.FieldInfo ammo = component.GetType().GetField("shootAmmo");
+            if (ammo != null) ammo.SetValue(component, obj("ammo_" + skill.className, root));
+            Resources.register("skillSetting/" + skill.className, prefab);
+        }
         Resources.register("tex/sceneLoad/Loading00", new Texture { name = "Loading00" });
         foreach (mapBaseInfo map in mapDB.Ins.list_maps)
             Resources.register("tex/sceneLoad/" + map.sceneName + "_mini", new Texture { name = map.sceneName + "_mini" });

@@ -15,6 +15,15 @@ public class sceneZoneManager : sceneModule<sceneZoneManager>
     public List<xdMapZoneSpc.zoneObjectTyp> recycleObjList = new List<xdMapZoneSpc.zoneObjectTyp>();
     public int createInstCount = 0;
     public Terrain terrain;
+    /// <summary>
+    /// How often the camera was shaken; the shake itself is art.
+    /// </summary>
+    public int shakeCount = 0;
+
+    public void shakeMainCamera()
+    {
+        shakeCount++;
+    }
 
     void Awake()
     {

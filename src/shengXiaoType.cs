@@ -8,4 +8,5 @@ public enum shengXiaoType
     set_realDamage,
     set_lifeRec,
     set_magicRec,
+    set_physicDamage,
 }

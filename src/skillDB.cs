@@ -11,12 +11,19 @@ public class skillDB
             {
                 _ins = new skillDB();
                 _ins.list_skills = gameTable.load<List<skillData>>("skills");
+                _ins.list_effects = gameTable.load<List<skillEffectData>>("skillEffects");
             }
             return _ins;
         }
     }
 
     public List<skillData> list_skills;
+    public List<skillEffectData> list_effects;
+
+    public skillEffectData getEffect(int id)
+    {
+        return list_effects.Find(e => e.id == id);
+    }
 
     public skillData getSkill(int id)
     {

@@ -13,6 +13,20 @@ public class skillData
     public int spType;
     public int quality;
     public int lvl;
+    /// <summary>
+    /// Seconds between casts.
+    /// </summary>
+    public float cd;
+    /// <summary>
+    /// The skill's own numbers: radii, counts, delays.
+    /// </summary>
+    public float[] range = new float[0];
+    /// <summary>
+    /// The ids of the effects of the first and the second spell, in the effect table.
+    /// </summary>
+    public System.Collections.Generic.List<int> spell1 = new System.Collections.Generic.List<int>();
+    public System.Collections.Generic.List<int> spell2 = new System.Collections.Generic.List<int>();
+    public System.Collections.Generic.List<int> list_area_buff = new System.Collections.Generic.List<int>();
 
     public skillData copy()
     {

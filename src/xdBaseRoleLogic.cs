@@ -26,6 +26,10 @@ public class xdBaseRoleLogic : MonoBehaviour
     /// </summary>
     public delegate void funcByDead(xdBaseRoleLogic whoDead, bool liveOrDead);
     public List<funcByDead> nXzFuncByDeadList = new List<funcByDead>();
+    /// <summary>
+    /// Told when a role thrown up lands.
+    /// </summary>
+    public delegate void funcByFlyUpOver(xdMapZoneSpc.zoneObjectTyp hitTarget, xdMapZoneSpc.zoneObjectTyp whoHitMe, xdRolePropSpc.xdDamageInfo di);
 
     public xdRolePropIOPut propIO = new xdRolePropIOPut();
     /// <summary>
@@ -53,7 +57,7 @@ public class xdBaseRoleLogic : MonoBehaviour
     /// </summary>
     public List<xdSkillBase> mSkillTolList = new List<xdSkillBase>();
     public List<xdSkillBase> mSkillList = new List<xdSkillBase>();
-    public bool isPlayer = false;
+    public bool isPlayerSelf = false;
     public bool liveRole = true;
     public bool orgAttack = false;
     public int healthStyle;
@@ -61,8 +65,22 @@ public class xdBaseRoleLogic : MonoBehaviour
     public float walkSpeed;
     public float attackSpeed;
     public float alertAttack;
+    public List<xdBaseRoleBuffer> mBufferList = new List<xdBaseRoleBuffer>();
+    public roleHealthBar mHealthLg = new roleHealthBar();
+    /// <summary>
+    /// How many things make the role immune to being thrown or held; below 1 it is not.
+    /// </summary>
+    public int nXzCtrlRoleSkillDebuffInvaild = 0;
+    public footManLogic.enuFootManAct roleSpclState = footManLogic.enuFootManAct.none;
+    public bool noShowAllAnimPlay = false;
+    public bool noControl = false;
     bool mDead = false;
     float attackAge = 0f;
+    AnimationState spclAnim;
+    float flyAge = 0f;
+    funcByFlyUpOver flyUpOver;
+    xdMapZoneSpc.zoneObjectTyp flyFrom;
+    xdRolePropSpc.xdDamageInfo flyDi;
     public xdBaseRoleLogic mTargetLg;
     public xdMapZoneSpc.zoneObjectTyp selfInZone = new xdMapZoneSpc.zoneObjectTyp();
 
@@ -90,7 +108,10 @@ public class xdBaseRoleLogic : MonoBehaviour
     {
         foreach (xdSkillBase sk in mSkillList)
             if (sk)
+            {
+                sk.onDestorySelf();
                 Destroy(sk);
+            }
         mSkillList.Clear();
         mSkillTolList.Clear();
     }
@@ -144,7 +165,7 @@ public class xdBaseRoleLogic : MonoBehaviour
 
     public void setRoleToPlayer(bool player)
     {
-        isPlayer = player;
+        isPlayerSelf = player;
     }
 
     public void rechoosePlayerMainPlayer()
@@ -274,15 +295,44 @@ public class xdBaseRoleLogic : MonoBehaviour
         foreach (funcByDead f in nXzFuncByDeadList.ToArray())
             if (f != null)
                 f(this, sure);
-        if (sure)
-            cycleSelfDirect();
+        if (!sure)
+            return;
+        foreach (xdSkillBase sk in mSkillList.ToArray())
+            if (sk)
+                sk.cancelSkill();
+        cycleSelfDirect();
     }
 
-    // A live fighter takes the nearest live enemy, walks to it until in attack view, then hits it once each
-    // attack delay.
+    // The skills tick and the buffs run, also while the role is down. A live fighter takes the nearest live
+    // enemy and walks to it until in attack view; then it casts a ready skill at it, or hits it once each attack
+    // delay.
     void Update()
     {
-        if (!orgAttack || !liveRole || mRecycleFlag || isRoleDead() || pauseGameMgr.isPause)
+        foreach (xdSkillBase sk in mSkillList.ToArray())
+            if (sk)
+                sk.tick();
+        foreach (xdBaseRoleBuffer buffer in mBufferList.ToArray())
+            buffer.onUpdate();
+        if (spclAnim != null)
+        {
+            spclAnim.time += Time.deltaTime;
+            if (spclAnim.time >= spclAnim.length)
+            {
+                spclAnim = null;
+                roleSpclState = footManLogic.enuFootManAct.none;
+            }
+        }
+        if (flyUpOver != null)
+        {
+            flyAge -= Time.deltaTime;
+            if (flyAge > 0)
+                return;
+            funcByFlyUpOver over = flyUpOver;
+            flyUpOver = null;
+            putRoleInMap(new Vector3(transform.position.x, 0, transform.position.z));
+            over(selfInZone, flyFrom, flyDi);
+        }
+        if (!orgAttack || !liveRole || mRecycleFlag || isRoleDead() || pauseGameMgr.isPause || noControl)
             return;
         if (!mTargetLg || mTargetLg.isRoleDead() || mTargetLg.mRecycleFlag)
             mTargetLg = nearestEnemy();
@@ -297,6 +347,12 @@ public class xdBaseRoleLogic : MonoBehaviour
         {
             float step = Mathf.Min(walkSpeed * Time.deltaTime, dist - view);
             putRoleInMap(me + (step / dist) * to);
+            return;
+        }
+        xdSkillBase ready = mSkillList.Find(sk => sk && !sk.isPassive && sk.autoSpell && sk.mCoolDownAge <= 0);
+        if (ready != null)
+        {
+            ready.cast(mTargetLg);
             return;
         }
         attackAge += Time.deltaTime;
@@ -325,6 +381,99 @@ public class xdBaseRoleLogic : MonoBehaviour
             }
         }
         return best;
+    }
+
+    public void addBuffer(buffTpl tpl, float dotDamage, float seconds)
+    {
+        xdBaseRoleBuffer buffer = new xdBaseRoleBuffer();
+        buffer.buffTplBd = tpl;
+        buffer.owner = this;
+        buffer.dotDamage = dotDamage;
+        buffer.age = seconds;
+        if (tpl != null)
+        {
+            buffer.prop = new xdRolePropSpc.xdRoleProp();
+            buffer.prop.propList[tpl.prop] = tpl.value;
+            propIO.setAddProp(buffer.prop);
+        }
+        mBufferList.Add(buffer);
+    }
+
+    /// <summary>
+    /// An effect on a role, bound to it. Effects are art: a placeholder, placed and closed after a second.
+    /// </summary>
+    public xdMapZoneSpc.xdFx setHitFx(xdBaseRoleLogic onWho, string fxName, int bind = 0)
+    {
+        xdMapZoneSpc.xdFx fx = xdMapZoneSpc.xdFx.applyFx(fxName, onWho.transform, onWho, onWho.transform.position, Vector3.one, Quaternion.identity, true);
+        Destroy(fx.obj, 1f);
+        return fx;
+    }
+
+    public xdMapZoneSpc.xdFx setShootFx(xdBaseRoleLogic onWho, string fxName, int bind = 0)
+    {
+        return setHitFx(onWho, fxName, bind);
+    }
+
+    /// <summary>
+    /// An effect placed where the role stands, not following it.
+    /// </summary>
+    public xdMapZoneSpc.xdFx setHitFxNoBind(xdBaseRoleLogic at, string fxName, int kind)
+    {
+        xdMapZoneSpc.xdFx fx = xdMapZoneSpc.xdFx.applyFx(fxName, null, at, at.transform.position, Vector3.one, Quaternion.identity, true);
+        Destroy(fx.obj, 1f);
+        return fx;
+    }
+
+    /// <summary>
+    /// The foot plays an animation; a death is a special state until it ends.
+    /// </summary>
+    public AnimationState setFootManAct(string anim, bool loop, bool cross, int layer)
+    {
+        spclAnim = new AnimationState();
+        spclAnim.name = anim;
+        roleSpclState = anim == "death" ? footManLogic.enuFootManAct.death : footManLogic.enuFootManAct.none;
+        return spclAnim;
+    }
+
+    public AnimationState setFootManAct(footManLogic.enuFootManAct act)
+    {
+        spclAnim = null;
+        roleSpclState = act == footManLogic.enuFootManAct.death ? act : footManLogic.enuFootManAct.none;
+        return new AnimationState();
+    }
+
+    /// <summary>
+    /// The role counts as down, or up again, without leaving the field.
+    /// </summary>
+    public void setRoleRecycle(bool recycle)
+    {
+        mRecycleFlag = recycle;
+    }
+
+    public void setCtrlRoleNoControl(bool noCtrl, bool stopAct)
+    {
+        noControl = noCtrl;
+    }
+
+    /// <summary>
+    /// The role is thrown up; when it lands, onOver hears it.
+    /// </summary>
+    public void setRoleFlyUp(funcByFlyUpOver onOver, xdMapZoneSpc.zoneObjectTyp from, xdRolePropSpc.xdDamageInfo di, float high)
+    {
+        flyUpOver = onOver;
+        flyFrom = from;
+        flyDi = di;
+        flyAge = 1f;
+        putRoleInMap(transform.position + new Vector3(0, 1 + high, 0));
+    }
+
+    /// <summary>
+    /// Whether the target stands within r of the centre, on the ground.
+    /// </summary>
+    public bool isViewWithTargetGrid(xdMapZoneSpc.zoneObjectTyp target, xdMapZoneSpc.zoneObjectTyp centre, float r)
+    {
+        Vector3 d = target.obj.transform.position - centre.obj.transform.position;
+        return d.x * d.x + d.z * d.z <= r * r;
     }
 
     public void setActionOrgAttack()

@@ -47,5 +47,10 @@ public class xdMapZoneSpc
         {
             Object.Destroy(obj);
         }
+
+        public void closeFx()
+        {
+            closeFxInner();
+        }
     }
 }

@@ -122,6 +122,11 @@ public class xdRolePropSpc
 
     public struct xdDamageInfo
     {
+        /// <summary>
+        /// No damage.
+        /// </summary>
+        public static xdDamageInfo def;
+
         public float damage;
         public xdDamageTyp type;
         public xdDamageAttackTyp attackType;

@@ -94,9 +94,7 @@ public class xdSkillZiranzhili : xdSkillBase
 			// Only units hostile to the recipient are collected.
 			if(! rbObjLg || rbObjLg.isRoleDead() || rbObjLg.mRecycleFlag || rbObjLg.isRealBuild() || rbObjLg.checkTargetRelative(tgLg) != xdRolePropSpc.enuXdCampState.against) { continue; }
 			
-		    // The range check passes the caster's zone cell, not the recipient's, as the second
-		    // argument.
-		    if (tgLg.isViewWithTargetGrid(rbObjLg.selfInZone, mRole.selfInZone, radius ) && goSkillConfirmEffectRelative(rbObjLg))
+		    if (tgLg.isViewWithTargetGrid(rbObjLg.selfInZone, tgLg.selfInZone, radius ) && goSkillConfirmEffectRelative(rbObjLg))
 		    {
 				lgList.Add( rbObjLg);
 		    }

@@ -40,10 +40,11 @@ public class BattleSceneTests
         Assert.Equal(4, GameObject.Find("roleDir").transform.childCount);
         xdBaseRoleLogic hero = role(0), archer = role(2);
         Assert.Equal("NPC_Hero__0", hero.transform.parent.name);
-        Assert.True(hero.isPlayer);
+        Assert.True(hero.isPlayerSelf);
         Assert.Same(hero, xdBaseRoleLogic.playerMainPlayer);
         Assert.Equal(2000, hero.propIO.getAgeProp(xdRolePropSpc.enuXdRoleProp.rpHealth));
-        Assert.Equal(new xdSkillBase[] { null, null }, hero.mSkillTolList);
+        Assert.IsType<xdSkillShengguangshu>(hero.mSkillTolList[0]);
+        Assert.Null(hero.mSkillTolList[1]);
         Assert.Equal(0.5f, stat(archer, xdRolePropSpc.enuXdRoleProp.rpAttackCDTime));
         Assert.Equal(0.2f, stat(archer, xdRolePropSpc.enuXdRoleProp.rpAttackDblHitPre));
         Assert.Equal(xdRolePropSpc.enuXdCampState.against, hero.checkTargetRelative(archer));
@@ -92,7 +93,7 @@ public class BattleSceneTests
         Assert.Equal(400, clone.propIO.getAgeProp(xdRolePropSpc.enuXdRoleProp.rpHealth));
         Assert.Empty(clone.mSkillList);
         Assert.Same(hero.mRoleCamp, clone.mRoleCamp);
-        Assert.False(clone.isPlayer);
+        Assert.False(clone.isPlayerSelf);
         Assert.Equal(new Vector3(3, 0, 1), clone.transform.position);
     }
 

@@ -176,6 +176,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         Transform parent_;
         public Vector3 localPosition;
+        public Vector3 forward { get { return localRotation * Vector3.forward; } }
         public Vector3 localScale = Vector3.one;
         public Quaternion localRotation = Quaternion.identity;
 

@@ -89,4 +89,12 @@ namespace UnityEngine
     public class Shader : Object
     {
     }
+
+    // An animation playing: its name, where it is, how long it lasts.
+    public class AnimationState
+    {
+        public string name;
+        public float time;
+        public float length = 1f;
+    }
 }

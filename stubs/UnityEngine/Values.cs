@@ -16,6 +16,15 @@ namespace UnityEngine
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
+        public static Vector3 up { get { return new Vector3(0, 1, 0); } }
+        public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
+        public float magnitude { get { return (float)System.Math.Sqrt(x * x + y * y + z * z); } }
+        public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? new Vector3(x / m, y / m, z / m) : zero; } }
+        public static Vector3 operator *(Vector3 a, float f) { return new Vector3(f * a.x, f * a.y, f * a.z); }
+        public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
+        public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
+        public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
+        public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(float f, Vector3 a) { return new Vector3(f * a.x, f * a.y, f * a.z); }
@@ -29,13 +38,33 @@ namespace UnityEngine
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static float Abs(float f) { return f < 0 ? -f : f; }
         public static float Sqrt(float f) { return (float)System.Math.Sqrt(f); }
+        public static float Atan2(float y, float x) { return (float)System.Math.Atan2(y, x); }
         public static int CeilToInt(float f) { return (int)System.Math.Ceiling(f); }
+        public static int FloorToInt(float f) { return (int)System.Math.Floor(f); }
     }
 
     public struct Quaternion
     {
         public float x, y, z, w;
         public static Quaternion identity { get { Quaternion q = new Quaternion(); q.w = 1; return q; } }
+
+        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        {
+            Vector3 n = axis.normalized;
+            double h = angle * System.Math.PI / 360;
+            float s = (float)System.Math.Sin(h);
+            Quaternion q;
+            q.x = n.x * s; q.y = n.y * s; q.z = n.z * s; q.w = (float)System.Math.Cos(h);
+            return q;
+        }
+
+        // The vector turned by the rotation.
+        public static Vector3 operator *(Quaternion q, Vector3 v)
+        {
+            Vector3 u = new Vector3(q.x, q.y, q.z);
+            Vector3 t = 2 * new Vector3(u.y * v.z - u.z * v.y, u.z * v.x - u.x * v.z, u.x * v.y - u.y * v.x);
+            return v + q.w * t + new Vector3(u.y * t.z - u.z * t.y, u.z * t.x - u.x * t.z, u.x * t.y - u.y * t.x);
+        }
     }
 
     public struct Color
