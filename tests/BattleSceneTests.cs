@@ -12,18 +12,16 @@ public class BattleSceneTests
     }
 
     // Into the arena's battle as the player goes: the chooser, the team, the fight button; then the loading.
-    static void enterArenaBattle()
+    internal static void enterArenaBattle()
     {
-        Scene.command("send Arena OpenUI");
-        Scene.command("click Arena/Main/EnterButton");
-        Scene.command("click Arena/Chooser/Opponents/Role1");
+        TeamTests.openArenaTeam();
         Scene.command("click PopWindow/TeamSetting/Camp/Fight");
         Assert.Equal("loadingScene", Application.loadedLevelName);
         Assert.NotEqual("", GameObject.Find("TishiLabel").GetComponent<UILabel>().text);
         for (int i = 0; i < 300 && GameObject.Find("roleDir") == null; i++) Scene.frames(1);
     }
 
-    static xdBaseRoleLogic role(int i)
+    internal static xdBaseRoleLogic role(int i)
     {
         return GameObject.Find("roleDir").transform.GetChild(i).FindChild("lbi").GetComponent<xdBaseRoleLogic>();
     }

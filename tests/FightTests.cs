@@ -17,16 +17,7 @@ public class FightTests
         arenaSys.Ins.is_init_net = false;
         resultSpy.result = -1;
         Scene.start(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()));
-        Scene.command("send Arena OpenUI");
-        Scene.command("click Arena/Main/EnterButton");
-        Scene.command("click Arena/Chooser/Opponents/Role1");
-        Scene.command("click PopWindow/TeamSetting/Camp/Fight");
-        for (int i = 0; i < 300 && GameObject.Find("roleDir") == null; i++) Scene.frames(1);
-    }
-
-    static xdBaseRoleLogic role(int i)
-    {
-        return GameObject.Find("roleDir").transform.GetChild(i).FindChild("lbi").GetComponent<xdBaseRoleLogic>();
+        BattleSceneTests.enterArenaBattle();
     }
 
     static roleBehaviorEventInner fighter(xdBaseRoleLogic lg) { return lg.GetComponent<roleBehaviorEvent>().inner; }
@@ -37,10 +28,10 @@ public class FightTests
     public void TheRolesFightUntilOneSideStandsAndTheResultGoesBack()
     {
         GameObject.Find("MainGameLogic").AddComponent<resultSpy>();
-        xdBaseRoleLogic hero = role(0), archer = role(2), knight = role(3);
+        xdBaseRoleLogic hero = BattleSceneTests.role(0), archer = BattleSceneTests.role(2), knight = BattleSceneTests.role(3);
         set(hero, P.rpAttack, 3000);
         set(hero, P.rpDodgePre, 1);
-        set(role(1), P.rpDodgePre, 1);
+        set(BattleSceneTests.role(1), P.rpDodgePre, 1);
         Scene.frames(15);
         Assert.True(knight.transform.position.x < 5);
         Assert.True(hero.transform.position.x > -5);
@@ -63,7 +54,7 @@ public class FightTests
         Assert.Equal(1, roleBehaviorEventInner.damageFunc(0.5f, 100, 0, 0));
         Assert.Equal(50, roleBehaviorEventInner.damageRealFunc(100, 500));
 
-        xdBaseRoleLogic hero = role(0), knight = role(3);
+        xdBaseRoleLogic hero = BattleSceneTests.role(0), knight = BattleSceneTests.role(3);
         roleBehaviorEventInner hits = fighter(hero);
         set(hero, P.rpAttackDblHitPre, 0);
         set(knight, P.rpDefense, 0);
@@ -108,11 +99,11 @@ public class FightTests
     [Fact]
     public void RegenerationEachSecondStopsAtTheMostAndCanBeCut()
     {
-        xdBaseRoleLogic knight = role(3);
+        xdBaseRoleLogic knight = BattleSceneTests.role(3);
         knight.orgAttack = false;
-        role(2).orgAttack = false;
-        role(0).orgAttack = false;
-        role(1).orgAttack = false;
+        BattleSceneTests.role(2).orgAttack = false;
+        BattleSceneTests.role(0).orgAttack = false;
+        BattleSceneTests.role(1).orgAttack = false;
         knight.propIO.setAgeProp(P.rpHealth, 1000);
         set(knight, P.rpHealthRecv, 10);
         set(knight, P.rpHealthRecvPre, 0.01f);
@@ -131,8 +122,8 @@ public class FightTests
     [Fact]
     public void ADropIsPickedUpByTheFirstAllyInReachAndReused()
     {
-        xdBaseRoleLogic hero = role(0), knight = role(1), enemy = role(3);
-        foreach (xdBaseRoleLogic lg in new[] { hero, knight, role(2), enemy }) lg.orgAttack = false;
+        xdBaseRoleLogic hero = BattleSceneTests.role(0), knight = BattleSceneTests.role(1), enemy = BattleSceneTests.role(3);
+        foreach (xdBaseRoleLogic lg in new[] { hero, knight, BattleSceneTests.role(2), enemy }) lg.orgAttack = false;
         hero.loadSkill("xdSkillBase", true, 1);
         ((GameObject)Resources.Load("role/dropItem/healOrb")).GetComponent<xdDropItemLogic>().dropUpSkillName = "xdSkillBase";
         enemy.putRoleInMap(new Vector3(0, 0, 10));

@@ -13,12 +13,8 @@ public class SkillTests
     {
         arenaSys.Ins.is_init_net = false;
         Scene.start(Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName()));
-        Scene.command("send Arena OpenUI");
-        Scene.command("click Arena/Main/EnterButton");
-        Scene.command("click Arena/Chooser/Opponents/Role1");
-        Scene.command("click PopWindow/TeamSetting/Camp/Fight");
-        for (int i = 0; i < 300 && GameObject.Find("roleDir") == null; i++) Scene.frames(1);
-        hero = role(0); knight = role(1); archer = role(2); foe = role(3);
+        BattleSceneTests.enterArenaBattle();
+        hero = BattleSceneTests.role(0); knight = BattleSceneTests.role(1); archer = BattleSceneTests.role(2); foe = BattleSceneTests.role(3);
         foreach (xdBaseRoleLogic lg in new[] { hero, knight, archer, foe })
         {
             lg.orgAttack = false;
@@ -27,7 +23,6 @@ public class SkillTests
         at(hero, 0, 0); at(knight, 0, 2); at(archer, 2, 0); at(foe, 20, 20);
     }
 
-    static xdBaseRoleLogic role(int i) { return GameObject.Find("roleDir").transform.GetChild(i).FindChild("lbi").GetComponent<xdBaseRoleLogic>(); }
     static void at(xdBaseRoleLogic lg, float x, float z) { lg.putRoleInMap(new Vector3(x, 0, z)); }
     static float hp(xdBaseRoleLogic lg) { return lg.propIO.getAgeProp(P.rpHealth); }
     static void setHp(xdBaseRoleLogic lg, float v) { lg.propIO.setAgeProp(P.rpHealth, v); }

@@ -24,7 +24,7 @@ public class TeamTests
     }
 
     // The arena team, opened as the player does: from the opponent chooser.
-    static void openArenaTeam()
+    internal static void openArenaTeam()
     {
         Scene.command("send Arena OpenUI");
         Scene.command("click Arena/Main/EnterButton");
