@@ -105,6 +105,7 @@ public class AccountTests
     [Fact]
     public void NativeMessageBecomesThePlatformState()
     {
+        Application.LoadLevel("loadingScene");
         Scene.command("send PlatformMsg XCODE_sendMessage login_ok");
         Assert.Equal("login_ok", platformSys.Ins.curState.param);
     }
