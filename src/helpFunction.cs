@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 public class helpFunction
 {
     /// <summary>
@@ -39,7 +41,7 @@ public class helpFunction
     /// <summary>
     /// A monster's star, and its skills when the map names them.
     /// </summary>
-    public static void cfgMonsterSkill(normalRoleBase role, int moduleSizeSort, int star, System.Collections.Generic.List<int> skillIds)
+    public static void cfgMonsterSkill(normalRoleBase role, int moduleSizeSort, int star, List<int> skillIds)
     {
         role.star = star;
         if (skillIds == null)

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// A row of the skill table.
 /// </summary>
@@ -24,9 +26,9 @@ public class skillData
     /// <summary>
     /// The ids of the effects of the first and the second spell, in the effect table.
     /// </summary>
-    public System.Collections.Generic.List<int> spell1 = new System.Collections.Generic.List<int>();
-    public System.Collections.Generic.List<int> spell2 = new System.Collections.Generic.List<int>();
-    public System.Collections.Generic.List<int> list_area_buff = new System.Collections.Generic.List<int>();
+    public List<int> spell1 = new List<int>();
+    public List<int> spell2 = new List<int>();
+    public List<int> list_area_buff = new List<int>();
 
     public skillData copy()
     {
