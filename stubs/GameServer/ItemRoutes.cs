@@ -9,9 +9,13 @@ namespace GameServer
     {
         JsonArray pack { get { return (JsonArray)player["pack"]; } }
 
+        // The game's item table, read once.
+        static JsonArray items;
+
         static JsonObject itemRow(int id)
         {
-            JsonArray items = (JsonArray)JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "items.json")));
+            if (items == null)
+                items = (JsonArray)JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "items.json")));
             foreach (JsonNode row in items)
                 if ((int)row["id"] == id) return (JsonObject)row;
             return null;

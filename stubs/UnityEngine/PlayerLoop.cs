@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<AsyncOperation> loading = new List<AsyncOperation>();
 
@@ -121,7 +121,7 @@ namespace UnityEngine
         internal static bool call(object target, string name, object value = null)
         {
             Type type = target.GetType();
-            string key = type.FullName + ":" + name;
+            var key = (type, name);
             MethodInfo m;
             if (!methods.TryGetValue(key, out m))
             {
