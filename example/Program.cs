@@ -4,8 +4,11 @@ using System.IO;
 
 public static class Program
 {
-    public static void Main()
+    // Optional arguments: the platform (a RuntimePlatform name) and the build's platform (a platformCfg.PF_ID name).
+    public static void Main(string[] args)
     {
+        if (args.Length > 0) UnityEngine.Application.platform = (UnityEngine.RuntimePlatform)Enum.Parse(typeof(UnityEngine.RuntimePlatform), args[0]);
+        if (args.Length > 1) platformSys.Ins.pf_id = (platformCfg.PF_ID)Enum.Parse(typeof(platformCfg.PF_ID), args[1]);
         Scene.start(Path.Combine(Path.GetTempPath(), "game-host"));
         Console.WriteLine("ready (a path part #N is the Nth child): click PATH, type PATH TEXT, send PATH METHOD [ARG], show PATH, frames N, quit");
         string line;
