@@ -75,10 +75,12 @@ public class dotaClient : MonoBehaviour
     }
 
     /// <summary>
-    /// Back from a battle: the player's data is asked for again, as the battle may have changed it.
+    /// Back from a battle: the player's data is asked for again, and the arena when next opened, as the battle may
+    /// have changed them.
     /// </summary>
     public void clientReturnFromGame()
     {
+        arenaSys.Ins.is_init_net = false;
         ask_player_data();
     }
 

@@ -117,6 +117,16 @@ public class ArenaTests
     }
 
     [Fact]
+    public void AfterAFightTheArenaShowsOneTryFewer()
+    {
+        BattleSceneTests.enterArenaBattle();
+        GameObject.Find("MainGameLogic").SendMessage("GetBattleSceneResult", 1);
+        Scene.frames(120);
+        Scene.command("send Arena OpenUI");
+        Assert.Equal("2/5", tries());
+    }
+
+    [Fact]
     public void ReturnClosesTheChooserThenTheScreen()
     {
         Scene.command("send Arena OpenUI");
