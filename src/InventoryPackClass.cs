@@ -206,8 +206,7 @@ public class UIInventoryLeftMag : MonoBehaviour
         // both buttons whenever they are disabled.
         GrayAtlas = lgAtlasMag.transGrayAtlas(ButtonUse.GetComponentInChildren<UISlicedSprite>().atlas);
         BackupAtlas = ButtonUse.GetComponentInChildren<UISlicedSprite>().atlas;
-        // The sell atlas is cached separately because SetIsCanSell restores it, while SetIsCanUse
-        // restores the sell button with BackupAtlas instead.
+        // The sell atlas is cached separately: SetIsCanUse and SetIsCanSell restore the sell button with it.
         SellBackupAtlas = ButtonSell.GetComponentInChildren<UISlicedSprite>().atlas;
 
         UseNameLabel = ButtonUse.transform.FindChild("Label").GetComponent<UILabel>();

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Buffers laid on the ground of a battle: an area that acts on the roles in it. Its look is art, which is
+/// The ground's marks of a battle: where a skill lands, a marker object is placed. Its look is art, which is
 /// missing: each is a placeholder object.
 /// </summary>
 public class terrainBufferMgr : sceneModule<terrainBufferMgr>

@@ -28,10 +28,10 @@ namespace pomeloUnityClient
 			
 			string body=string.Empty;
 			try {
-				body=Encoding.Latin1.GetString(byteArray);
+				body=Encoding.GetEncoding(28591).GetString(byteArray);
 			}
 			catch (Exception e) {
-				Console.WriteLine(string.Format("Error in new Encoding.UTF8.GetString:{0}",e.Message));
+				Console.WriteLine(string.Format("Error in Encoding.GetEncoding(28591).GetString:{0}",e.Message));
 			}
 
 			return body+jsonObject.ToString();

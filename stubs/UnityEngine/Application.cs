@@ -6,7 +6,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, IPhonePlayer, Android }
+    public enum RuntimePlatform { WindowsPlayer, IPhonePlayer, Android }
 
     public class Application
     {
@@ -44,6 +44,8 @@ namespace UnityEngine
             Debug.Log("OpenURL " + url);
         }
 
+        // The game's data beside the program.
+        public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static string temporaryCachePath { get { return folder("cache"); } }
         public static string persistentDataPath { get { return folder("data"); } }
 
