@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIButtonMessage : MonoBehaviour
 {
-    public enum Trigger { OnClick, OnPress, OnRelease }
+    public enum Trigger { OnClick }
 
     public GameObject target;
     public string functionName;
@@ -12,11 +12,6 @@ public class UIButtonMessage : MonoBehaviour
     void OnClick()
     {
         if (trigger == Trigger.OnClick) Send();
-    }
-
-    void OnPress(bool isPressed)
-    {
-        if ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease)) Send();
     }
 
     void Send()

@@ -18,12 +18,11 @@ public class UIScrollBar : MonoBehaviour
 // On a click it plays the target's tweens forward; onFinished hears when one ends.
 public class UIButtonTween : MonoBehaviour
 {
-    public GameObject tweenTarget;
     public UITweener.OnFinished onFinished;
 
     void OnClick()
     {
-        foreach (UITweener tw in (tweenTarget != null ? tweenTarget : gameObject).GetComponents<UITweener>())
+        foreach (UITweener tw in gameObject.GetComponents<UITweener>())
         {
             tw.onFinished = onFinished;
             tw.Reset();

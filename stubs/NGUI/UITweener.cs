@@ -10,8 +10,6 @@ public abstract class UITweener : MonoBehaviour
     float factor;
     bool forward = true;
 
-    public float tweenFactor { get { return factor; } }
-
     void Update()
     {
         factor = Mathf.Clamp01(factor + (forward ? 1 : -1) * Time.deltaTime / duration);

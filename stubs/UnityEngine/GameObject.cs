@@ -12,7 +12,6 @@ namespace UnityEngine
         internal bool activeSelf_ = true;
         public Transform transform;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -83,19 +82,19 @@ namespace UnityEngine
             return found.Length > 0 ? found[0] : null;
         }
 
-        public T[] GetComponentsInChildren<T>() where T : class { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
+        public T[] GetComponentsInChildren<T>() where T : class
         {
             var found = new List<T>();
-            collect(found, includeInactive);
+            collect(found);
             return found.ToArray();
         }
 
-        void collect<T>(List<T> found, bool includeInactive) where T : class
+        // The active objects' components only.
+        void collect<T>(List<T> found) where T : class
         {
-            if (!includeInactive && !activeInHierarchy) return;
+            if (!activeInHierarchy) return;
             found.AddRange(GetComponents<T>());
-            foreach (Transform child in transform.children) child.gameObject.collect(found, includeInactive);
+            foreach (Transform child in transform.children) child.gameObject.collect(found);
         }
 
         // A name, or a path from a root with '/'; only active objects are found.
@@ -134,11 +133,6 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
         public Collider collider { get { return gameObject.collider; } }
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component

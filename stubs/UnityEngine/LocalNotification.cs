@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CalendarUnit { None = 0, Day = 16 }
+    public enum CalendarUnit { Day = 16 }
 
     public class LocalNotification
     {

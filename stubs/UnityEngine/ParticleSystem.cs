@@ -3,20 +3,15 @@ namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
         public int playCount;
 
-        public float time;
-
-        // Moves the effect on by t seconds, as if it had played that long.
+        // Would move the effect on by t seconds; nothing is drawn here.
         public void Simulate(float t)
         {
-            time += t;
         }
 
         public void Play()
         {
-            isPlaying = true;
             playCount++;
         }
     }

@@ -21,10 +21,6 @@ namespace UnityEngine
         public float magnitude { get { return (float)System.Math.Sqrt(x * x + y * y + z * z); } }
         public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? new Vector3(x / m, y / m, z / m) : zero; } }
         public static Vector3 operator *(Vector3 a, float f) { return new Vector3(f * a.x, f * a.y, f * a.z); }
-        public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
-        public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
-        public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(float f, Vector3 a) { return new Vector3(f * a.x, f * a.y, f * a.z); }
@@ -69,8 +65,8 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
-        public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public float a;
+        public Color(float r, float g, float b, float a) { this.a = a; }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
     }
 }
