@@ -304,8 +304,8 @@ public class xdBaseRoleLogic : MonoBehaviour
     }
 
     // The skills tick and the buffs run, also while the role is down. A live fighter takes the nearest live
-    // enemy and walks to it until in attack view; then it casts a ready skill at it, or hits it once each attack
-    // delay.
+    // enemy and walks to it until in attack view; there, the same frame it arrives, it casts a ready skill at it,
+    // or hits it once each attack delay.
     void Update()
     {
         foreach (xdSkillBase sk in mSkillList.ToArray())
@@ -347,7 +347,8 @@ public class xdBaseRoleLogic : MonoBehaviour
         {
             float step = Mathf.Min(walkSpeed * Time.deltaTime, dist - view);
             putRoleInMap(me + (step / dist) * to);
-            return;
+            if (step < dist - view)
+                return;
         }
         xdSkillBase ready = mSkillList.Find(sk => sk && !sk.isPassive && sk.autoSpell && sk.mCoolDownAge <= 0);
         if (ready != null)

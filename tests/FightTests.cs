@@ -47,6 +47,26 @@ public class FightTests
     }
 
     [Fact]
+    public void TwoFightersThatCloseInHitEachOther()
+    {
+        xdBaseRoleLogic hero = BattleSceneTests.role(0), knight = BattleSceneTests.role(3);
+        BattleSceneTests.role(1).cycleSelfDirect();
+        BattleSceneTests.role(2).cycleSelfDirect();
+        foreach (xdBaseRoleLogic lg in new[] { hero, knight })
+        {
+            lg.removeAllSkill();
+            set(lg, P.rpHealthRecv, 0);
+            set(lg, P.rpDodgePre, 0);
+        }
+        // Out on the map, where a hair's step is below the coordinates' float resolution.
+        hero.putRoleInMap(new Vector3(100, 0, 0));
+        knight.putRoleInMap(new Vector3(107, 0, 0.53f));
+        Scene.frames(150);
+        Assert.True(hero.propIO.getAgeProp(P.rpHealth) < 2000);
+        Assert.True(knight.propIO.getAgeProp(P.rpHealth) < 1600);
+    }
+
+    [Fact]
     public void DamageFollowsItsKindDodgeSpreadAndCrit()
     {
         Assert.Equal(100, roleBehaviorEventInner.damageFunc(100, 0, 0, 0));
