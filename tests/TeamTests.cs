@@ -170,4 +170,18 @@ public class TeamTests
         Scene.command("click " + camp + "Fight");
         loadsBattle(DUType_.Yuanzheng);
     }
+
+    [Fact]
+    public void TheExpeditionsOgreCastsEachSkillOfItsRow()
+    {
+        open(CampInfoList.Formation.kYZ);
+        Scene.command("click " + grid + "/#0");
+        Scene.frames(10);
+        Scene.command("click " + camp + "Fight");
+        for (int i = 0; i < 300 && GameObject.Find("roleDir/NPC_Ogre__1") == null; i++) Scene.frames(1);
+        xdBaseRoleLogic ogre = GameObject.Find("roleDir/NPC_Ogre__1/lbi").GetComponent<xdBaseRoleLogic>();
+        Assert.Equal(6, ogre.mSkillList.Count);
+        for (int i = 0; i < 600 && ogre.mSkillList.Exists(sk => sk.mCoolDownAge <= 0); i++) Scene.frames(1);
+        Assert.DoesNotContain(ogre.mSkillList, sk => sk.mCoolDownAge <= 0);
+    }
 }
