@@ -232,8 +232,7 @@ public class CampInfoList
 		ZY_id = zyID;
 		teamr teams=teamMgr.Ins.get_team_by_ZY_ID(ZY_id);
 		if(teams==null){
-			// Reads the team again after asking for it. If the request is answered later, teams is
-			// still null here and the next line throws.
+			// Reads the team again after asking for it: it stands empty until the answer fills it.
 			teamMgr.Ins.ask_update_ZY_team(ZY_id);
 			teams=teamMgr.Ins.get_team_by_ZY_ID(ZY_id);
 		}

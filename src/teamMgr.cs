@@ -58,10 +58,12 @@ public class teamMgr
     public void ask_set_another_captain(normalRoleBase role, int teamId) { ask("area.teamHandler.captain", teamId, role, 0); }
 
     /// <summary>
-    /// Sends the request; 0 when it went out.
+    /// Sends the request; 0 when it went out. A team not held yet stands empty until the answer fills it in place.
     /// </summary>
     int ask(string route, int team, normalRoleBase role, int pos)
     {
+        if (get_team(team) == null)
+            teams[team] = new teamr();
         JsonObject msg = new JsonObject();
         msg["team"] = team;
         msg["uuid"] = role != null ? role.uuid : 0;

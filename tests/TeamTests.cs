@@ -53,6 +53,13 @@ public class TeamTests
         Assert.Equal(0.5f, card(1).HpLine.sliderValue);
         Assert.True(card(2).DeadMark.activeSelf);
         Assert.Equal(UIStringMag.inst.yz_Title, GameObject.Find("PopWindow/TeamSetting/Heroes/Title").GetComponent<UILabel>().text);
+
+        // A team the client does not hold yet stands empty until the server's answer fills it.
+        GameServer.Server.Ins.world["player"]["teams"]["102"] = JsonNode.Parse("{\"slots\": [11, 0, 0, 0, 0], \"captain\": 11}");
+        CampInfoList.Ins.GetCampList(2);
+        Assert.Null(CampInfoList.Ins.CampListData[0]);
+        Scene.untilIdle();
+        Assert.Equal(11, CampInfoList.Ins.CampListData[0].uuid);
     }
 
     [Fact]
