@@ -147,13 +147,13 @@ public class xdSkillDichuanci : xdSkillBase
 		}
 		else
 		{
-			// When the ammo reaches the end, this cast's list is emptied. The outer list is only
-			// cleared once every list is empty, so indices still held by live ammo stay valid.
-			hitedLs.Clear();
+			// When the ammo reaches the end, this cast's list is dropped. The outer list is only
+			// cleared once no cast is left in flight, so indices still held by live ammo stay valid.
+			hitedListList[(int)hitAmmo.userData] = null;
 			int hitCount = 0;
 			for( int i=0; i<hitedListList.Count; i++ ) {
 				List<xdBaseRoleLogic> t1 = hitedListList[i];
-				hitCount += t1.Count;
+				if( t1 != null ) hitCount++;
 			}
 			if( hitCount < 1 )
 				hitedListList.Clear();

@@ -106,7 +106,8 @@ public class SkillTests
     public void DichuanciThrowsUpTheEnemiesOnItsLineAndHitsThemOnLanding()
     {
         at(archer, 3, 0); at(foe, 0, 5);
-        give<xdSkillDichuanci>(hero, 8).cast(archer);
+        xdSkillDichuanci sk = give<xdSkillDichuanci>(hero, 8);
+        sk.cast(archer);
         Scene.frames(10);
         Assert.True(archer.transform.position.y > 0);
         Assert.Equal(900, hp(archer));
@@ -114,6 +115,15 @@ public class SkillTests
         Assert.True(hp(archer) < 900);
         Assert.Equal(0, archer.transform.position.y);
         Assert.Equal(1600, hp(foe));
+
+        // A cast that ends with no hit while a second is still on its way: the second still throws up.
+        at(archer, 8, 0); at(foe, 20, 20);
+        setHp(archer, 900);
+        sk.cast(foe);
+        Scene.frames(10);
+        sk.cast(archer);
+        Scene.frames(60);
+        Assert.True(hp(archer) < 900);
     }
 
     [Fact]
