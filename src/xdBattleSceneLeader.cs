@@ -497,7 +497,8 @@ public class xdBattleSceneLeader : MonoBehaviour
 												// The skill prefab is looked for by class name under
 												// skillSetting, then under the agile, strength, wit,
 												// common and boss subfolders, in that order, and the
-												// first one found is used.
+												// first one found is used; with none, the class is taken by
+												// name and keeps its own settings.
 												skillPre = (GameObject)Resources.Load ("skillSetting/" + oneskD.className);
 												//通过类名获取
 												if (!skillPre) {
@@ -516,7 +517,7 @@ public class xdBattleSceneLeader : MonoBehaviour
 														}
 												}
 						
-												thisSkillLogic = createRole.loadSkill (skillPre.GetComponent<xdSkillBase> ().GetType ().Name, oneskD.autoSpell, oneskD.spType);
+												thisSkillLogic = createRole.loadSkill (skillPre ? skillPre.GetComponent<xdSkillBase> ().GetType ().Name : oneskD.className, oneskD.autoSpell, oneskD.spType);
 												if (skillPre) {
 														xdSkillBase skillPres = skillPre.GetComponent<xdSkillBase> ();
 														if (skillPres) {

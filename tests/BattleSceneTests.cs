@@ -125,14 +125,16 @@ public class BattleSceneTests
     }
 
     [Fact]
-    public void AMissingMinimapIsRetriedThenTheBattleIsSetUpOnce()
+    public void MissingArtIsRetriedOrPassedOverAndTheBattleIsSetUpOnce()
     {
         Resources.register("tex/sceneLoad/Map_PK_mini", null);
+        Resources.register("skillSetting/xdSkillShengguangshu", null);
         enterArenaBattle();
         for (int i = 0; i < 400 && GameObject.Find("roleDir") == null; i++) Scene.frames(1);
         Scene.frames(30);
         int cameras = System.Array.FindAll((GameObject[])Object.FindObjectsOfType(typeof(GameObject)), g => g.name == "camera").Length;
         Assert.Equal(1, cameras);
         Assert.Equal(4, GameObject.Find("roleDir").transform.childCount);
+        Assert.IsType<xdSkillShengguangshu>(role(0).mSkillTolList[0]);
     }
 }
