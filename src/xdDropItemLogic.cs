@@ -56,7 +56,7 @@ public class xdDropItemLogic : MonoBehaviour {
 			retLogic.transform.parent = tolDropItemDir.transform;
 
 			dropItemList.Add(retLogic);
-			// refreshId is the 1-based position at creation, so the first item created gets 1.
+			// refreshId is the 1-based position in the pool, so the first item gets 1.
 			retLogic.refreshId = dropItemList.Count;
 			retLogic.moduleName = _moduleName;
 		}
@@ -148,8 +148,8 @@ public class xdDropItemLogic : MonoBehaviour {
 		itemFxFx = null;
 		dropSkill = null;
 
-		// Removes this item from the pool and drops the list once it is empty, so the next drop
-		// rebuilds the pool.
+		// Removes this item from the pool, numbers the rest by their new positions, and drops the
+		// list once it is empty, so the next drop rebuilds the pool.
 		if(dropItemList == null)
 			return;
 
@@ -163,6 +163,8 @@ public class xdDropItemLogic : MonoBehaviour {
 				break;
 			}
 		}
+		for(int i=0; i<dropItemList.Count; i++)
+			dropItemList[i].refreshId = i + 1;
 
 		if(dropItemList.Count < 1)
 		{

@@ -158,5 +158,19 @@ public class FightTests
         Assert.Equal(0, item.used);
         Assert.Same(knight, item.dropSkill.mSkillTargetLg);
         Assert.Same(item, xdDropItemLogic.appleDropItemObject("healOrb", new Vector3(4, 0, 4)));
+
+        // With the middle item gone, then the first, the items left are still polled.
+        xdDropItemLogic second = xdDropItemLogic.appleDropItemObject("healOrb", new Vector3(20, 0, -20));
+        xdDropItemLogic third = xdDropItemLogic.appleDropItemObject("healOrb", new Vector3(-20, 0, -20));
+        Object.Destroy(second.gameObject);
+        Scene.frames(1);
+        knight.putRoleInMap(new Vector3(-20, 0, -20));
+        Scene.frames(3);
+        Assert.Equal(0, third.used);
+        Object.Destroy(item.gameObject);
+        Scene.frames(1);
+        Assert.Same(third, xdDropItemLogic.appleDropItemObject("healOrb", new Vector3(-20, 0, -20)));
+        Scene.frames(3);
+        Assert.Equal(0, third.used);
     }
 }
