@@ -648,15 +648,15 @@ public class UIInventoryMag : MonoBehaviour {
         {
             for (int i = 0; i < lsItems.Count; i++)
             {
-                // Hide every slot first, then re-enable only the ones matching the tab. The
-                // material tab also accepts nType 2.
+                // Hide every slot first, then re-enable only the ones matching the tab. Both
+                // equipment tabs show nType 2, and the material tab also accepts it.
                 lsItems[i].SetActive(false);
 
                 if (Now_ItemType == Items_Type.none)
                 {
                     lsItems[i].SetActive(true);
                 }
-                else if (Now_ItemType == Items_Type.equip)
+                else if (Now_ItemType == Items_Type.equip || Now_ItemType == Items_Type.equipment)
                 {
                     if (lsItems[i].GetComponent<InventoryItemEvent>().nType == 2)
                     {

@@ -34,6 +34,8 @@ public class InventoryTests
         Assert.Single(GameObject.Find("Inventory/Right/Grid").GetComponentsInChildren<InventoryItemEvent>());
         Assert.Equal("[ffcc00]Equip[-]", text("Inventory/Right/Tab3/Label"));
         Assert.Equal("All", text("Inventory/Right/Tab0/Label"));
+        Scene.command("click Inventory/Right/Tab4");
+        Assert.Equal("blade", Assert.Single(GameObject.Find("Inventory/Right/Grid").GetComponentsInChildren<InventoryItemEvent>()).ItemPic.spriteName);
         Scene.command("click Inventory/Right/Tab1");
         Assert.Equal(5, GameObject.Find("Inventory/Right/Grid").GetComponentsInChildren<InventoryItemEvent>().Length);
 
