@@ -64,7 +64,7 @@ public class userInfo  {
 	public void backupAccount()//代码里的东西备份出去
 	{
 		PlayerPrefs.SetString("email_1",this.email);
-		PlayerPrefs.SetString("password_1",this.password);
+		PlayerPrefs.DeleteKey("password_1");
 		PlayerPrefs.SetString("guestNo",this.guestID);
 		PlayerPrefs.SetString("token",this.token);
 		PlayerPrefs.SetString("strAccount",this.strAccount);
@@ -89,7 +89,7 @@ public class userInfo  {
 
 		PlayerPrefs.SetString("token",this.token);
 		PlayerPrefs.SetString("strAccount",this.strAccount);
-		PlayerPrefs.SetString("password_1",this.password);
+		PlayerPrefs.DeleteKey("password_1");
 
 		PlayerPrefs.Save();
 		Debug.Log("======PlayerPrefs.Save()=====strAccount:  "+strAccount);
@@ -104,7 +104,7 @@ public class userInfo  {
 		copyAcc();
 
 		PlayerPrefs.SetString("email_1",this.email);
-		PlayerPrefs.SetString("password_1",this.password);
+		PlayerPrefs.DeleteKey("password_1");
 		PlayerPrefs.SetString("token",this.token);
 		PlayerPrefs.SetString("strAccount",this.strAccount);
 

@@ -36,19 +36,21 @@ public class AccountTests
         acc.setup();
         Assert.Equal(userInfo.accType.ct_guest, acc.userAccType);
         Assert.Equal("g7", acc.strAccount);
-        Assert.Equal("k9", acc.password);
+        Assert.Equal("", acc.password);
 
         acc.initNetAcc(JsonMapper.ToObject<json_login>("{\"d\":{\"id\":\"a2\",\"token\":\"t2\"}}"));
         Assert.Equal("t2", acc.token);
         acc.uiCopy_email = "me@example.org";
         acc.uiCopy_password = "pw";
         acc.backupBand("a3", "t3");
+        acc.backupAccount();
         Scene.start(dataRoot);
         acc = new userInfo();
         acc.setup();
         Assert.Equal(userInfo.accType.ct_email, acc.userAccType);
         Assert.Equal("me@example.org", acc.email);
         Assert.Equal("t3", acc.token);
+        Assert.Equal("", acc.password);
     }
 
     [Fact]

@@ -84,6 +84,7 @@ namespace UnityEngine
             return load().TryGetValue(key, out v) && v != null ? v : "";
         }
         public static void SetString(string key, string value) { load()[key] = value; }
+        public static void DeleteKey(string key) { load().Remove(key); }
         public static void Save() { File.WriteAllText(file, JsonSerializer.Serialize(load())); }
     }
 
