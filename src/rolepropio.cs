@@ -357,7 +357,7 @@ public class xdRolePropIOPut
 
 		if(found.propList[hpId] != 0f)
 		{
-			ageProp.propList[hpId] -= found.propList[hpId];
+			ageProp.propList[hpId] = Mathf.Min(getFinalProp(xdRolePropSpc.enuXdRoleProp.rpHealth), ageProp.propList[hpId]);
 			if(ageProp.propList[hpId] < 1f)
 				ageProp.propList[hpId] = 1f;
 			checkBackAgeProp.propList[hpId] = ageProp.propList[hpId] + hpId + checkOffset;

@@ -67,6 +67,11 @@ public class BattleSceneTests
         hero.propIO.setRemoveProp(buff);
         Assert.Equal(150, stat(hero, xdRolePropSpc.enuXdRoleProp.rpAttack));
         Assert.Equal(2000, hero.propIO.getAgeProp(xdRolePropSpc.enuXdRoleProp.rpHealth));
+        // Taken off by name after a wound, the buff leaves the health that is below the new maximum.
+        hero.propIO.setAddProp(buff);
+        hero.propIO.setAgeProp(xdRolePropSpc.enuXdRoleProp.rpHealth, 1000);
+        hero.propIO.setRemoveProp("blessing");
+        Assert.Equal(1000, hero.propIO.getAgeProp(xdRolePropSpc.enuXdRoleProp.rpHealth));
 
         hero.propIO.baseProp.propList[(int)xdRolePropSpc.enuXdRoleProp.rpAttack] = 9999;
         Assert.Equal(150, stat(hero, xdRolePropSpc.enuXdRoleProp.rpAttack));
