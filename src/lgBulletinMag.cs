@@ -226,8 +226,7 @@ public class lgBulletinMag : MonoBehaviour
 	/// </summary>
 	public float IniX = -402f;
 	/// <summary>
-	/// IniH is the running y cursor and is never reset in this class, so a second ShowBulletinUI
-	/// call keeps stacking below the previous one.
+	/// IniH is the y of the first item; each ShowBulletinUI call lays its items out down from it.
 	/// </summary>
 	public float IniH = 0f;
 	public float IniZ = -10f;
@@ -245,6 +244,7 @@ public class lgBulletinMag : MonoBehaviour
 		}
 		
 		ClearbulletinUiObjlist();
+		float y = IniH;
 		// The loop stops at the first null entry, so any bulletins after a null one are not shown.
 		for(int i = 0;i < ShowBulletinList.Count && ShowBulletinList[i] != null;++i)
 		{
@@ -272,9 +272,9 @@ public class lgBulletinMag : MonoBehaviour
 			// The scale is read before parenting and written back after it, because NGUI
 			// reparenting can change the local scale.
 			BulletinItem.transform.localScale = scaleVecThis;
-			BulletinItem.transform.localPosition = new Vector3(0,IniH,IniZ);
+			BulletinItem.transform.localPosition = new Vector3(0,y,IniZ);
 			
-			IniH = IniH - (ItemH);
+			y = y - (ItemH);
 			
 			//如果是最后一个就不需要分割线
 			if(i < ShowBulletinList.Count - 1)
@@ -283,8 +283,8 @@ public class lgBulletinMag : MonoBehaviour
 				Vector3 jiangeScal = jiangeObj.transform.localScale;
 				jiangeObj.transform.parent = BulletinUIRoot.transform;
 				jiangeObj.transform.localScale = jiangeScal;
-				jiangeObj.transform.localPosition = new Vector3(IniX,IniH,IniZ);
-				IniH = IniH - jiangeH;
+				jiangeObj.transform.localPosition = new Vector3(IniX,y,IniZ);
+				y = y - jiangeH;
 				bulletinUiObjlist.Add(jiangeObj);
 			}
 		}

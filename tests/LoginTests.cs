@@ -29,6 +29,9 @@ public class LoginTests
         Assert.Equal(-56f, rows.GetChild(1).localPosition.y);
         Assert.Equal(-402f, rows.GetChild(1).localPosition.x);
         Assert.Equal(-88f, rows.GetChild(2).localPosition.y);
+        Scene.command("send Bulletin IniBulletin");
+        Assert.Equal(3, rows.childCount);
+        Assert.Equal(-88f, rows.GetChild(2).localPosition.y);
 
         Scene.command("click Bulletin/Quit");
         Assert.Equal(0, rows.childCount);
