@@ -62,15 +62,15 @@ public class xdSkillZidongHuifu : xdSkillBase
 		
 		bool effed;
 		
-		// Heal radius; the passive adds a percentage, e.g. (10 + 5*1 + 20*0) * 0.01 = 0.15 at
-		// level 2, quality 1.
+		// Heal radius; the passive raises it by a percentage, e.g. (10 + 5*1 + 20*0) * 0.01 = 0.15,
+		// so 15% more at level 2, quality 1.
 		float cs = skillEffectRange[0];
 		
 		xdSkillBase dobrSkill =  mRole.getModuleNameInAllSkill("xdSkillbdZuxianjuangu");
 		
 		if(dobrSkill != null)
 		{
-			cs += (dobrSkill.skillEffectRange[8] + dobrSkill.skillEffectRange[10] * (dobrSkill.skTpl.lvl - 1) + dobrSkill.skillEffectRange[9] * (dobrSkill.skTpl.quality-1) ) * 0.01f;
+			cs += cs * (dobrSkill.skillEffectRange[8] + dobrSkill.skillEffectRange[10] * (dobrSkill.skTpl.lvl - 1) + dobrSkill.skillEffectRange[9] * (dobrSkill.skTpl.quality-1) ) * 0.01f;
 		}
 		
 		{
