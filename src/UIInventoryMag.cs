@@ -688,9 +688,8 @@ public class UIInventoryMag : MonoBehaviour {
 
 
     /// <summary>
-    /// Sorts by pack type and then id on the "all" tab, and by id alone on the other tabs. Example
-    /// key: pack type 2 and id 1005 give 200 + 10050 = 10250. Equal keys keep no guaranteed order,
-    /// since List.Sort is not stable.
+    /// Sorts by pack type and then id on the "all" tab, and by id alone on the other tabs. Equal
+    /// keys keep no guaranteed order, since List.Sort is not stable.
     /// </summary>
     void StoreItemType(Items_Type type)
     {
@@ -699,7 +698,7 @@ public class UIInventoryMag : MonoBehaviour {
             ItemList.Sort(
                 delegate(InventoryItems left, InventoryItems right)
                 {
-                    return left.nPackType * 100 + left.nItemId * 10 - (right.nPackType * 100 + right.nItemId * 10);
+                    return left.nPackType != right.nPackType ? left.nPackType - right.nPackType : left.nItemId * 10 - right.nItemId * 10;
                 }
             );
         }

@@ -361,9 +361,8 @@ public class UIPVPMag : MonoBehaviour
 	private void ColdTimeCount()
 	{
 		Nowtime = dotaClient.Ins.nColdTime;
-		// The labels are redrawn only after the time drops by at least one second, or on the first
-		// call.
-		if(oldtime - Nowtime >= 1 || oldtime == -1)
+		// The labels are redrawn whenever the time changes, or on the first call.
+		if(oldtime != Nowtime || oldtime == -1)
 		{
 			oldtime = Nowtime;
 			Hour = Nowtime/3600;

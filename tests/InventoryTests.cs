@@ -48,7 +48,7 @@ public class InventoryTests
     [Fact]
     public void DetailsShowTheItemAndEnableItsButtons()
     {
-        Scene.command("click Inventory/Right/Grid/Item6");
+        Scene.command("click Inventory/Right/Grid/Item5");
         Assert.Equal("Sun blade +3", text(detail + "Name"));
         Assert.Contains("攻击: 120", text(detail + "Desc"));
         Assert.Equal("150", text(detail + "Price"));
@@ -60,7 +60,7 @@ public class InventoryTests
         Scene.command("click Inventory/Right/Grid/Item0");
         Assert.Equal("Use", text(detail + "UseButton/Label"));
         Assert.Equal("Sell", text(detail + "SellButton/Label"));
-        Assert.Equal(-1, slot(6).GetComponent<InventoryItemEvent>().GetButtonClickId());
+        Assert.Equal(-1, slot(5).GetComponent<InventoryItemEvent>().GetButtonClickId());
     }
 
     [Fact]
@@ -80,7 +80,7 @@ public class InventoryTests
         Assert.Equal("3", text("Inventory/Right/Grid/Item2/Count"));
         Assert.True(GameObject.Find("Loading/Spinner") == null);
 
-        Scene.command("click Inventory/Right/Grid/Item6");
+        Scene.command("click Inventory/Right/Grid/Item5");
         Scene.command("click " + detail + "SellButton");
         Assert.Equal("1/1", text("SellDialog/Dialog/Count"));
         Scene.command("click SellDialog/Dialog/OK");
