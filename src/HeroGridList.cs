@@ -82,7 +82,7 @@ public class HeroGridList : MonoBehaviour
 		roleList.AddRange(babyPackMgr.Ins.list_baby_SB);
 		roleList.Sort(sort);
 		// The player's own character always sits first, outside the sort.
-		roleList.Insert(0,(normalRoleBase)dotaClient.Ins.theMe);
+		roleList.Insert(0,dotaClient.Ins.theMe);
 		int i = 0;
 
 		for (int j = 0; j <hero_Grid.transform.childCount; j++)
@@ -189,8 +189,7 @@ public class HeroGridList : MonoBehaviour
 			}
 			else
 			{
-				float tmplife=(float)life;
-				logic.HpLine.sliderValue = tmplife * 0.0001f;
+				logic.HpLine.sliderValue = life * 0.0001f;
 				logic.HpLine.gameObject.SetActive(true);
 			}
 		}

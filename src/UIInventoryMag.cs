@@ -392,13 +392,13 @@ public class UIInventoryMag : MonoBehaviour {
                         {
                             // The equipment description is built from its property list, one
                             // "name: value" line per property.
-                            tempItem.sItem_Desc += equipDefine.prop_descrip_cn[(int)tempProp[j].prop_id]
-                                + ": " + SetValue((int)tempProp[j].prop_id, tempProp[j].prop_value, string.Empty) + "\n\r";
+                            tempItem.sItem_Desc += equipDefine.prop_descrip_cn[tempProp[j].prop_id]
+                                + ": " + SetValue(tempProp[j].prop_id, tempProp[j].prop_value, string.Empty) + "\n\r";
                         }
                     }
 
-                    tempItem.nUsingType = (int)itemPackMgr.Ins.list_items[i].item_data.itemRef.using_type;
-                    tempItem.nUsingTargetType = (int)itemPackMgr.Ins.list_items[i].item_data.itemRef.condition_type;
+                    tempItem.nUsingType = itemPackMgr.Ins.list_items[i].item_data.itemRef.using_type;
+                    tempItem.nUsingTargetType = itemPackMgr.Ins.list_items[i].item_data.itemRef.condition_type;
                     tempItem.fUsingTarget = itemPackMgr.Ins.list_items[i].item_data.itemRef.limit_param;
                     tempItem.nCanUsing = itemPackMgr.Ins.list_items[i].item_data.itemRef.is_can_use;
 
@@ -473,13 +473,13 @@ public class UIInventoryMag : MonoBehaviour {
                     List<roleProp> tempProp = itemAttr.list_prop;
                     for (int j = 0; j < tempProp.Count; j++)
                     {
-                        tempItem.sItem_Desc += equipDefine.prop_descrip_cn[(int)tempProp[j].prop_id]
-                            + ": " + SetValue((int)tempProp[j].prop_id, tempProp[j].prop_value, string.Empty) + "\n\r";
+                        tempItem.sItem_Desc += equipDefine.prop_descrip_cn[tempProp[j].prop_id]
+                            + ": " + SetValue(tempProp[j].prop_id, tempProp[j].prop_value, string.Empty) + "\n\r";
                     }
                 }
 
-                tempItem.nUsingType = (int)itemPackMgr.Ins.list_items[i].item_data.itemRef.using_type;
-                tempItem.nUsingTargetType = (int)itemPackMgr.Ins.list_items[i].item_data.itemRef.condition_type;
+                tempItem.nUsingType = itemPackMgr.Ins.list_items[i].item_data.itemRef.using_type;
+                tempItem.nUsingTargetType = itemPackMgr.Ins.list_items[i].item_data.itemRef.condition_type;
                 tempItem.fUsingTarget = itemPackMgr.Ins.list_items[i].item_data.itemRef.limit_param;
                 tempItem.nCanUsing = itemPackMgr.Ins.list_items[i].item_data.itemRef.is_can_use;
 
@@ -553,13 +553,13 @@ public class UIInventoryMag : MonoBehaviour {
                     List<roleProp> tempProp = itemAttr.list_prop;
                     for (int j = 0; j < tempProp.Count; j++)
                     {
-                        tempItem.sItem_Desc += equipDefine.prop_descrip_cn[(int)tempProp[j].prop_id]
-                            + ": " + SetValue((int)tempProp[j].prop_id, tempProp[j].prop_value, string.Empty) + "\n\r";
+                        tempItem.sItem_Desc += equipDefine.prop_descrip_cn[tempProp[j].prop_id]
+                            + ": " + SetValue(tempProp[j].prop_id, tempProp[j].prop_value, string.Empty) + "\n\r";
                     }
                 }
 
-                tempItem.nUsingType = (int)itemPackMgr.Ins.list_items[i].item_data.itemRef.using_type;
-                tempItem.nUsingTargetType = (int)itemPackMgr.Ins.list_items[i].item_data.itemRef.condition_type;
+                tempItem.nUsingType = itemPackMgr.Ins.list_items[i].item_data.itemRef.using_type;
+                tempItem.nUsingTargetType = itemPackMgr.Ins.list_items[i].item_data.itemRef.condition_type;
                 tempItem.fUsingTarget = itemPackMgr.Ins.list_items[i].item_data.itemRef.limit_param;
                 tempItem.nCanUsing = itemPackMgr.Ins.list_items[i].item_data.itemRef.is_can_use;
 

@@ -83,7 +83,7 @@ public class xdMapInfoBulider : MonoBehaviour {
 	void refreshPlayer(Vector3 pos)
 	{	
 		mPlayer = GameObject.Find("NPC_H_001__7");
-		mPlayerLogic = (mPlayer.transform.FindChild("lbi") as Transform).GetComponent<xdBaseRoleLogic>();				
+		mPlayerLogic = mPlayer.transform.FindChild("lbi").GetComponent<xdBaseRoleLogic>();				
 		// Base health and current health are both set to 5000, so the player starts at full
 		// health.
 		mPlayerLogic.propIO.setBaseProp(xdRolePropSpc.enuXdRoleProp.rpHealth, 5000);

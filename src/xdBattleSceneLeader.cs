@@ -391,7 +391,7 @@ public class xdBattleSceneLeader : MonoBehaviour
 						xdMapZoneSpc.zoneObjectTyp onezone;
 						for (int i = 0; i < mgr.recycleObjList.Count; i++) {
 								onezone = mgr.recycleObjList [i];
-								xdBaseRoleLogic thisrole = (xdBaseRoleLogic)onezone.ftLg;
+								xdBaseRoleLogic thisrole = onezone.ftLg;
 								if (onezone.obj.name.Contains (rbd.fbxName) 
 										&& onezone.ftLg.mBodyReserve == false 
 										&& thisrole.mRecycleFlag == true
@@ -690,7 +690,7 @@ public class xdBattleSceneLeader : MonoBehaviour
 				
 				if (loadState == 40) {
 						
-						if ((object)async != null && async.isDone) {
+						if (async != null && async.isDone) {
 								if (async.isDone) {
 										loadState = 0; 
 										initLoadedMap ();
@@ -702,7 +702,7 @@ public class xdBattleSceneLeader : MonoBehaviour
 		
 						// If async is null while still in state 40, the state drops to 0 and
 						// initLoadedMap is not called for that load.
-						if ((object)async == null && loadState == 40) {
+						if (async == null && loadState == 40) {
 								loadState = 0; 
 						}
 				} else if (loadState == 41) {
@@ -890,7 +890,7 @@ public class xdBattleSceneLeader : MonoBehaviour
 				
 				//如果是战斗宝宝，则需要退出战斗宝宝的训练状态
 				lgTrainingMag ltm = gameObject.GetComponent<lgTrainingMag> ();
-				if ((bool)ltm)
+				if (ltm)
 						ltm.EndTrain ();
 				
 				startLoadingScene ();

@@ -37,7 +37,7 @@ public class xdDropItemLogic : MonoBehaviour {
 
 		for(int i=0; i<dropItemList.Count; i++)
 		{
-			xdDropItemLogic logic = dropItemList[i] as xdDropItemLogic;
+			xdDropItemLogic logic = dropItemList[i];
 
 			if(logic.used < 1 && logic.moduleName == _moduleName)
 			{
@@ -92,7 +92,7 @@ public class xdDropItemLogic : MonoBehaviour {
 
 			while(index < dropItemList.Count)
 			{
-				xdDropItemLogic logic = dropItemList[index] as xdDropItemLogic;
+				xdDropItemLogic logic = dropItemList[index];
 
 				if(logic.refreshId == runningRefreshId)
 				{
@@ -155,7 +155,7 @@ public class xdDropItemLogic : MonoBehaviour {
 
 		for(int i=0; i<dropItemList.Count; i++)
 		{
-			xdDropItemLogic logic = dropItemList[i] as xdDropItemLogic;
+			xdDropItemLogic logic = dropItemList[i];
 
 			if(logic == this)
 			{
@@ -190,8 +190,8 @@ public class xdDropItemLogic : MonoBehaviour {
 			// quality and level of the player's first skill, so mSkillList must not be empty.
 			if(dropSkill == null)
 			{
-				xdSkillBase sklg = xdBaseRoleLogic.mainPlayer.mSkillList[0] as xdSkillBase;
-				dropSkill = xdSkillBase.gCreateDynamicWenZhangSkill(xdBaseRoleLogic.mainPlayer, skillId, (int)sklg.skTpl.quality, sklg.skTpl.lvl);
+				xdSkillBase sklg = xdBaseRoleLogic.mainPlayer.mSkillList[0];
+				dropSkill = xdSkillBase.gCreateDynamicWenZhangSkill(xdBaseRoleLogic.mainPlayer, skillId, sklg.skTpl.quality, sklg.skTpl.lvl);
 			}
 		}
 
@@ -220,9 +220,9 @@ public class xdDropItemLogic : MonoBehaviour {
 
 		for(int i=0; i<tl.Count; i++)
 		{
-			xdMapZoneSpc.zoneObjectTyp zb = tl[i] as xdMapZoneSpc.zoneObjectTyp;
+			xdMapZoneSpc.zoneObjectTyp zb = tl[i];
 
-			xdBaseRoleLogic hit = zb.ftLg as xdBaseRoleLogic;
+			xdBaseRoleLogic hit = zb.ftLg;
 
 			if(!hit)
 				continue;

@@ -79,7 +79,7 @@ public class xdSkillChongjibo : xdSkillBase
 		for( int i=0; i<sceneZoneManager.inst.zoneRBObjList.Count; i++ ) {
 			xdMapZoneSpc.zoneObjectTyp zo = sceneZoneManager.inst.zoneRBObjList[i];
 
-			xdBaseRoleLogic lg = (xdBaseRoleLogic)zo.ftLg;
+			xdBaseRoleLogic lg = zo.ftLg;
 			if( lg == null || lg.isRoleDead() || lg.isRealBuild() || lg.mRecycleFlag )
 				continue;
 

@@ -193,7 +193,7 @@ public class xdSkillChongsheng : xdSkillBase
 				for( int i=0; i<zls.Count; i++ ) {
 					xdMapZoneSpc.zoneObjectTyp zo = zls[i];
 					
-					xdBaseRoleLogic lg = (xdBaseRoleLogic)zo.ftLg;
+					xdBaseRoleLogic lg = zo.ftLg;
 					// Leaves out the caster's own zone entry, so the revive blast never hits the
 					// caster.
 					if( lg == null || lg.isRoleDead() || lg.mRecycleFlag || lg.isRealBuild() || zo == mRole.selfInZone )

@@ -132,7 +132,7 @@ public class xdSkillDiYuHuo : xdSkillBase
 			for( int i=0; i<zls.Count; i++ ) {
 				zo = zls[i];
 
-				xdBaseRoleLogic lg = (xdBaseRoleLogic)zo.ftLg;
+				xdBaseRoleLogic lg = zo.ftLg;
 				// Leaves out the caster's own zone entry so the caster is not damaged.
 				if( lg == null || lg.isRoleDead() || lg.mRecycleFlag || lg.isRealBuild() ||  zo == this.mRole.selfInZone )
 					continue;

@@ -164,7 +164,7 @@ public class xdSkillDichuanci : xdSkillBase
 	
 	public void notifyRoleFlyUpOver( xdMapZoneSpc.zoneObjectTyp hitTarget, xdMapZoneSpc.zoneObjectTyp whoHitMe, xdRolePropSpc.xdDamageInfo _di )
 	{
-		xdBaseRoleLogic hitWho = hitTarget.ftLg as xdBaseRoleLogic;
+		xdBaseRoleLogic hitWho = hitTarget.ftLg;
 		if( beijizhong3Fx ) {
 			this.mRole.setHitFx( hitWho, beijizhong3Fx.name, 1 );
 		}

@@ -88,10 +88,10 @@ public class xdSkillSiwanmaichong : xdSkillBase
 			for (int i=0; i<rbObjList.Count; i++)
 			{
 			    xdMapZoneSpc.zoneObjectTyp tpzRBObj = rbObjList[i];
-			    xdBaseRoleLogic rbObjLg = (xdBaseRoleLogic)tpzRBObj.ftLg;
+			    xdBaseRoleLogic rbObjLg = tpzRBObj.ftLg;
 				
 				// The caster itself is excluded by comparing its zone entry.
-				if(! rbObjLg || rbObjLg.isRoleDead() || rbObjLg.mRecycleFlag || rbObjLg.isRealBuild() || (object)tpzRBObj == mRole.selfInZone ) { continue; }
+				if(! rbObjLg || rbObjLg.isRoleDead() || rbObjLg.mRecycleFlag || rbObjLg.isRealBuild() || tpzRBObj == mRole.selfInZone ) { continue; }
 				
 			    if (mRole.isViewWithTargetGrid(rbObjLg.selfInZone, mRole.selfInZone, radius ) )
 			    {
@@ -145,11 +145,8 @@ public class xdSkillSiwanmaichong : xdSkillBase
 		xdRolePropSpc.xdDamageInfo di ;
 
         di.damage = 0;
-        int ii = (int)  xdRolePropSpc.xdDamageTyp.normal;
-        xdRolePropSpc.xdDamageTyp type3 = (xdRolePropSpc.xdDamageTyp)(ii);
-
-        di.type2 = (xdRolePropSpc.xdDamageTyp)(ii);
-        di.type = type3;
+        di.type2 = xdRolePropSpc.xdDamageTyp.normal;
+        di.type = xdRolePropSpc.xdDamageTyp.normal;
         di.attackType = xdRolePropSpc.xdDamageAttackTyp.physical;
 
         // With fewer units than tgCount, only one projectile is fired per unit found.

@@ -81,7 +81,7 @@ public class xdSkillZidongHuifu : xdSkillBase
 			for (int i=0; i<rbObjList.Count; i++)
 			{
 			    xdMapZoneSpc.zoneObjectTyp tpzRBObj = rbObjList[i];
-			    xdBaseRoleLogic rbObjLg = (xdBaseRoleLogic)tpzRBObj.ftLg;
+			    xdBaseRoleLogic rbObjLg = tpzRBObj.ftLg;
 				
 				if(! rbObjLg || rbObjLg.isRoleDead() || rbObjLg.mRecycleFlag || rbObjLg.isRealBuild() ) { continue; }
 				

@@ -89,7 +89,7 @@ public class xdSkillZiranzhili : xdSkillBase
 		for (int i=0; i<rbObjList.Count; i++)
 		{
 		    tpzRBObj = rbObjList[i];
-		    rbObjLg = (xdBaseRoleLogic)tpzRBObj.ftLg;
+		    rbObjLg = tpzRBObj.ftLg;
 			
 			// Only units hostile to the recipient are collected.
 			if(! rbObjLg || rbObjLg.isRoleDead() || rbObjLg.mRecycleFlag || rbObjLg.isRealBuild() || rbObjLg.checkTargetRelative(tgLg) != xdRolePropSpc.enuXdCampState.against) { continue; }
