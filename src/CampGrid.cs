@@ -414,36 +414,19 @@ public class CampGrid : MonoBehaviour
     /// </summary>
     public void do_Func_by_Name()
     {
-        string key = this.FunctionName;
-        if (key != null)
+        switch (FunctionName)
         {
-            if (funcIndexMap == null)
-            {
-                Dictionary<string, int> map = new Dictionary<string, int>(4);
-                map.Add("UpCamp", 0);
-                map.Add("DownCamp", 1);
-                map.Add("Captain", 2);
-                map.Add(string.Empty, 3);
-                funcIndexMap = map;
-            }
-            int funcIndex;
-            if (funcIndexMap.TryGetValue(key, out funcIndex))
-            {
-                switch (funcIndex)
-                {
-                    case 0:
-                        CampInfoList.Ins.onUpUpdate(CampInfoList.Ins.target);
-                        break;
-                    case 1:
-                        CampInfoList.Ins.onDownUpdate(CampInfoList.Ins.target);
-                        break;
-                    case 2:
-                        CampInfoList.Ins.CallBack_Captain();
-                        break;
-                    case 3:
-                        break;
-                }
-            }
+            case "UpCamp":
+                CampInfoList.Ins.onUpUpdate(CampInfoList.Ins.target);
+                break;
+            case "DownCamp":
+                CampInfoList.Ins.onDownUpdate(CampInfoList.Ins.target);
+                break;
+            case "Captain":
+                CampInfoList.Ins.CallBack_Captain();
+                break;
+            case "":
+                break;
         }
     }
 
@@ -469,10 +452,6 @@ public class CampGrid : MonoBehaviour
 		}
         FightValueLbl.text = FightValue.ToString();
 	}
-    /// <summary>
-    /// Built lazily once and shared by every instance.
-    /// </summary>
-    private static Dictionary<string, int> funcIndexMap;
     /// <summary>
     /// True if any filled slot has yz_blood exactly 0. Only BeginBattle's kYZ check uses it.
     /// </summary>

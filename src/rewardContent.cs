@@ -38,7 +38,6 @@ public class rewardContent
     public List<normalRoleBase> list_thisBaby = new List<normalRoleBase>();
     public godEquipData thisGodEquip;
     public List<godEquipData> list_thisGodEquip = new List<godEquipData>();
-    private static Dictionary<string, int> eh;
 
     /// <summary>
     /// Resets the fields so a reused instance does not add to the previous parse.
