@@ -118,13 +118,12 @@ public class lgPushNotice : MonoBehaviour
 		int nowYear = System.DateTime.Now.Year;
 		int nowMonth = System.DateTime.Now.Month;
 		int nowDay = System.DateTime.Now.Day;
-		// Despite the name, this is today at 12:00 local time.
-		System.DateTime Time2359 = new System.DateTime(nowYear,nowMonth,nowDay ,12, 0 ,0);
+		System.DateTime Time1200 = new System.DateTime(nowYear,nowMonth,nowDay ,12, 0 ,0);
 		
 		PushNoticeData_ tempdd = new PushNoticeData_();
 		tempdd.NoticeId = 1;
 		tempdd.NoticeMsg = "每天12点可以领体力了。";
-		TimeSpan toNow = (Time2359 - dtStart);
+		TimeSpan toNow = (Time1200 - dtStart);
 		// The notice time is stored as seconds since the local epoch; an int holds this only until
 		// the year 2038.
 		tempdd.NoticeTime = (int)toNow.TotalSeconds;

@@ -585,8 +585,8 @@ public class xdBattleSceneLeader : MonoBehaviour
 						// prefixes the colour for that quality, at index quality - 1.
 						if (mainHeroRole > 0 && mainHeroRole < 6 && nr.nickName != string.Empty) {
 								if (rbd.quality > 0) {
-										string xx = string.Empty + UIStringMag.inst.UI_QualityFrontColor [rbd.quality - 1] + nr.nickName;
-										createRole.setHealthHeadName (xx);
+										string headName = string.Empty + UIStringMag.inst.UI_QualityFrontColor [rbd.quality - 1] + nr.nickName;
+										createRole.setHealthHeadName (headName);
 								} else {
 										createRole.setHealthHeadName (nr.nickName);
 								}
@@ -788,13 +788,13 @@ public class xdBattleSceneLeader : MonoBehaviour
             }
         }
 
-		sceneZoneManager z = sceneZoneManager.inst;
+		sceneZoneManager zoneMgr = sceneZoneManager.inst;
 
 		CreatBattleSceneLogic ();
 		// Reading these singletons creates them if needed, so the battle UI is in place once setup
 		// ends.
-		UI_tempRoleInfoShow xxx =  UI_tempRoleInfoShow.inst;
-		xdBattleUIMgr yyy = xdBattleUIMgr.inst;
+		UI_tempRoleInfoShow roleInfoShow = UI_tempRoleInfoShow.inst;
+		xdBattleUIMgr battleUIMgr = xdBattleUIMgr.inst;
 	    
 	}
 
